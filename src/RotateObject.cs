@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class RotateObject : MonoBehaviour {
+
+	public float RoteationSpeed;
+	public bool mb_ZAxis;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// RoteationSpeed is in degrees per second, scaled by frame time.
+		transform.Rotate (transform.up * RoteationSpeed * Time.deltaTime);
+
+	}
+}
