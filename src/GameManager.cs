@@ -143,8 +143,8 @@ public class GameManager : MonoBehaviour {
 		} else {
 				AudioListener.volume = 0;
 		}	
-		// Retry, Home and Next all load the "Loading" scene.
-		Application.LoadLevel("Loading");
+		// Retry, Home and Next all load the "LoadingScene" scene.
+		Application.LoadLevel("LoadingScene");
 	}
 
 
@@ -157,7 +157,7 @@ public class GameManager : MonoBehaviour {
 		} else {
 			AudioListener.volume = 0;
 		}
-		Application.LoadLevel("Loading");
+		Application.LoadLevel("LoadingScene");
 		
 	}
 	
@@ -173,7 +173,7 @@ public class GameManager : MonoBehaviour {
 		}
 	
 
-		Application.LoadLevel("Loading");
+		Application.LoadLevel("LoadingScene");
 	
 		
 	}
@@ -212,9 +212,9 @@ public class GameManager : MonoBehaviour {
 	{
 		// Unlocks the next level only when this is the highest level reached, so a replay never
 		// lowers progress.
-		if(LevelManager.myScript.SelectedLevel>=PlayerPrefs.GetInt(MyGamePrefs.UnlockedLevels))
+		if(LevelManager.myScript.SelectedLevel>=StaticVariables.mi_UnlockedLevels)
 		{
-			PlayerPrefs.SetInt(MyGamePrefs.UnlockedLevels,LevelManager.myScript.SelectedLevel+1);
+			StaticVariables.mi_UnlockedLevels = LevelManager.myScript.SelectedLevel+1;
 		}
 		// LevelReward is indexed by level minus one, with x as medals and y as cash. Each headshot
 		// adds 100 cash, so y 500 with 3 headshots gives 800.
@@ -223,9 +223,9 @@ public class GameManager : MonoBehaviour {
 		
 		if(Application.loadedLevelName == "1_AbandonedCity")
 		{
-			// The stored star string holds one '1' per earned star, and its first three characters
-			// are read, so it needs at least three.
-			temp = PlayerPrefs.GetString (MyGamePrefs.StarCount[LevelManager.myScript.SelectedLevel - 1]).ToCharArray();
+			// The stored star string holds one '1' per earned star. A level never completed reads
+			// "000".
+			temp = PlayerPrefs.GetString (MyGamePrefs.StarCount[LevelManager.myScript.SelectedLevel - 1], "000").ToCharArray();
 			
 			// Star 1 is earned by finishing. Each star animation plays whether the star is new or
 			// already stored.
@@ -270,7 +270,7 @@ public class GameManager : MonoBehaviour {
 		else
 		{
 			// Other scenes use StarCount slots offset by 25 past the first scene's levels.
-			temp = PlayerPrefs.GetString (MyGamePrefs.StarCount[LevelManager.myScript.SelectedLevel + 25-1]).ToCharArray();
+			temp = PlayerPrefs.GetString (MyGamePrefs.StarCount[LevelManager.myScript.SelectedLevel + 25-1], "000").ToCharArray();
 			
 			if (temp [0] != '1') {
 				temp [0] = '1';
@@ -309,7 +309,7 @@ public class GameManager : MonoBehaviour {
 	public void PushCashPrefs(int CashToAdd)
 	{
 		// Totals accumulate, and a missing key reads as 0.
-		PlayerPrefs.SetInt(MyGamePrefs.TotalCash,(PlayerPrefs.GetInt(MyGamePrefs.TotalCash) + CashToAdd));
+		StaticVariables.mi_TotalCoins += CashToAdd;
 	}
 	
 	public void PushMedalPrefs(int MedalsToAdd)

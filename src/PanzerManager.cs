@@ -142,7 +142,7 @@ public class PanzerManager : MonoBehaviour {
 	{
 		// Outside Gameplay, or while the player is dead, a shot is skipped but the repeat keeps
 		// running.
-		if(GameManager.myScript.CurrentGameState == GameManager.GameStates.Gameplay
+		if(GameManager.myScript.CurrentGameState == GameManager.GameStates.At_InGame
 		    && TPS_Controls.myScript.PlayerState != TPS_Controls.PlayerStates.Dead)
 		{
 			Turret.transform.LookAt(Player.transform);

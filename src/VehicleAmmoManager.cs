@@ -150,7 +150,7 @@ public class VehicleAmmoManager : MonoBehaviour
 	{
 		// Checked on each shot, so pauses and the player's death skip shots without stopping the
 		// repeat.
-		if(GameManager.myScript.CurrentGameState== GameManager.GameStates.Playing)
+		if(GameManager.myScript.CurrentGameState== GameManager.GameStates.At_InGame)
 		{
 			if (TPS_Controls.myScript.PlayerState != TPS_Controls.PlayerStates.Dead)
 			{
