@@ -63,6 +63,11 @@ namespace GameHost
                     else Print("axis takes a name and a number");
                     break;
                 case "aim": if (Need(a, 1)) Aim(arg); break;
+                case "slide":
+                    float sv; var sl = a.Length == 2 ? Find(a[0]) : null;
+                    if (sl != null && sl.GetComponent<Slider>() != null && float.TryParse(a[1], NumberStyles.Float, CultureInfo.InvariantCulture, out sv)) { sl.GetComponent<Slider>().value = sv; Engine.Step(Frame); }
+                    else Print("slide takes an active slider's name and a number");
+                    break;
                 case "wait":
                     float s;
                     if (a.Length == 1 && float.TryParse(a[0], NumberStyles.Float, CultureInfo.InvariantCulture, out s)) Wait(s);

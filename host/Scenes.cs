@@ -12,6 +12,7 @@ namespace GameHost
             Engine.RegisterScene("1_Mud_Envi", Level);
             Engine.RegisterScene("2_Military_Envi", Level);
             Engine.RegisterScene("3_City_Envi", Level);
+            Engine.RegisterScene("Pieces", Pieces);
         }
     }
 }

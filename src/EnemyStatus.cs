@@ -220,7 +220,7 @@ public class EnemyStatus : MonoBehaviour {
         {
             Debug.Log("MakingAlertEnemy");
 
-            this.gameObject.GetComponent<EnemyShooting>().Invoke("MakingAlertEnemy", 0);
+            Level_Info.myScript.Invoke("MakingAlertEnemy", 0);
 
             EnemyPatrol_Script.Agent.Resume();
         }

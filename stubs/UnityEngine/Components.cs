@@ -288,7 +288,8 @@ namespace UnityEngine.AI
             float stepLen = Mathf.Min(speed * dt, left - (autoBraking ? Mathf.Min(stoppingDistance, left) : 0));
             Vector3 dir = to / left;
             velocity = dir * speed;
-            if (updatePosition) transform.position += dir * stepLen;
+            // The last step lands on the destination itself, so remainingDistance reads 0 there.
+            if (updatePosition) transform.position = stepLen >= left - 0.01f && stoppingDistance <= 0 ? dest : transform.position + dir * stepLen;
             Vector3 flat = new Vector3(dir.x, 0, dir.z);
             if (updateRotation && flat.sqrMagnitude > 1e-6f)
                 transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(flat), angularSpeed * dt);

@@ -290,7 +290,11 @@ namespace UnityEngine
         internal static float Dt = 1f / 30f;
         static readonly HashSet<KeyValuePair<Collider, Collider>> touching = new HashSet<KeyValuePair<Collider, Collider>>();
         static readonly HashSet<KeyValuePair<Collider, Collider>> triggering = new HashSet<KeyValuePair<Collider, Collider>>();
-        internal static void Reset() { touching.Clear(); triggering.Clear(); gravity = new Vector3(0, -9.81f, 0); }
+        // Pairs a body overlapped after its last step, and the bodies that have stepped: a body moved
+        // into a collider between steps (by its script) touches it, as in Unity.
+        static readonly HashSet<KeyValuePair<Collider, Collider>> resting = new HashSet<KeyValuePair<Collider, Collider>>();
+        static readonly HashSet<Rigidbody> stepped = new HashSet<Rigidbody>();
+        internal static void Reset() { touching.Clear(); triggering.Clear(); resting.Clear(); stepped.Clear(); gravity = new Vector3(0, -9.81f, 0); }
 
         static List<Collider> All()
         {
@@ -316,10 +320,12 @@ namespace UnityEngine
             Bounds x = a.bounds, y = b.bounds;
             return (Vector3.Max(x.min, y.min) + Vector3.Min(x.max, y.max)) * 0.5f;
         }
+        // Colliders of one rigidbody (or one character controller) are one body and never meet.
         static bool SameBody(Collider a, Collider b)
         {
-            if (a.transform.root == b.transform.root) return true;
-            var ra = a.attachedRigidbody; return ra != null && ra == b.attachedRigidbody;
+            var ra = a.attachedRigidbody;
+            if (ra != null && ra == b.attachedRigidbody) return true;
+            return a is CharacterController && b.transform.IsChildOf(a.transform) || b is CharacterController && a.transform.IsChildOf(b.transform);
         }
         // The first solid collider that c overlaps, other than its own body and ignore.
         internal static Collider Blocking(Collider c, HashSet<Collider> ignore)
@@ -343,7 +349,8 @@ namespace UnityEngine
         {
             var own = rb.GetComponentsInChildren<Collider>().Where(c => c.Live && !c.isTrigger && c.attachedRigidbody == rb).ToList();
             var embedded = new HashSet<Collider>();
-            foreach (var c in own) foreach (var o in All()) if (!o.isTrigger && !SameBody(c, o) && Overlap(c, o)) embedded.Add(o);
+            bool first = stepped.Add(rb);
+            foreach (var c in own) foreach (var o in All()) if (!o.isTrigger && !SameBody(c, o) && Overlap(c, o) && (first || resting.Contains(new KeyValuePair<Collider, Collider>(c, o)))) embedded.Add(o);
             if (rb.useGravity) rb.velocity += gravity * dt;
             if (rb.drag > 0) rb.velocity *= Mathf.Max(0, 1 - rb.drag * dt);
             Vector3 from = rb.transform.position; Quaternion fromRot = rb.transform.rotation;
@@ -369,6 +376,8 @@ namespace UnityEngine
                 }
             }
             touching.RemoveWhere(p => own.Contains(p.Key) && !now.Contains(p));
+            resting.RemoveWhere(p => own.Contains(p.Key));
+            foreach (var c in own) foreach (var o in All()) if (!o.isTrigger && !SameBody(c, o) && Overlap(c, o)) resting.Add(new KeyValuePair<Collider, Collider>(c, o));
         }
         static void SendCollision(Collider self, Collider other, Vector3 point, Vector3 rel)
         {
