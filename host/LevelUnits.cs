@@ -273,7 +273,7 @@ namespace GameHost
             var lf = Object.FindObjectOfType<PlayAreaManager>().Obj_LF.transform;
             B.Add<Tween_LF>(lf.gameObject, t =>
             {
-                t.Ttl = B.Text("LF_Ttl", lf, "Level failed").gameObject; t.Ttl.transform.localScale = Vector3.zero;
+                t.Ttl = lf.Find("LF_Panel/LF_Title").gameObject; t.Ttl.transform.localScale = Vector3.zero;
                 t.DownPanel = B.Ui("LF_DownPanel", lf); t.DownPanel.transform.localPosition = new Vector3(-800, -200, 0);
                 t.Mask_LF = B.Ui("Mask_LF", lf);
             });

@@ -272,7 +272,7 @@ namespace Game.Tests
         {
             var p = Level(7);
             p.Do("key O", "wait 14");
-            Assert.Equal(1f, Named("LF_Ttl").transform.localScale.x, 2);
+            Assert.Equal(1f, Named("LF_Title").transform.localScale.x, 2);
             Assert.Equal(0f, Named("LF_DownPanel").transform.localPosition.x, 2);
             Assert.Equal(400f, Named("Mask_LF").GetComponent<RectTransform>().sizeDelta.y, 1);
         }
