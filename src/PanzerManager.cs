@@ -140,7 +140,7 @@ public class PanzerManager : MonoBehaviour {
 
 	void PanzerShoot()
 	{
-		// Outside Gameplay, or while the player is dead, a shot is skipped but the repeat keeps
+		// Outside play (At_InGame), or while the player is dead, a shot is skipped but the repeat keeps
 		// running.
 		if(GameManager.myScript.CurrentGameState == GameManager.GameStates.At_InGame
 		    && TPS_Controls.myScript.PlayerState != TPS_Controls.PlayerStates.Dead)

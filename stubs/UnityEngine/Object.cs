@@ -632,10 +632,11 @@ namespace UnityEngine
             GameObject src = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<object, object>();
             var order = new List<Component>();
-            GameObject copy = CopyObjects(src, map, order);
-            foreach (var c in order)
+            var sources = new List<Component>();
+            GameObject copy = CopyObjects(src, map, order, sources);
+            for (int i = 0; i < order.Count; i++)
             {
-                var s = (Component)map.First(kv => kv.Value == c).Key;
+                Component c = order[i], s = sources[i];
                 foreach (var f in Serialization.Fields(s.GetType(), false))
                     if (f.DeclaringType != typeof(Component) && f.DeclaringType != typeof(Object))
                         f.SetValue(c, Serialization.Copy(f.GetValue(s), map));
@@ -652,7 +653,7 @@ namespace UnityEngine
             return original is GameObject ? (Object)copy : (Object)map[original];
         }
 
-        static GameObject CopyObjects(GameObject src, Dictionary<object, object> map, List<Component> order)
+        static GameObject CopyObjects(GameObject src, Dictionary<object, object> map, List<Component> order, List<Component> sources)
         {
             var g = new GameObject(true);
             g.name = src.name; g.tag = src.tag; g.layer = src.layer; g.active = src.active;
@@ -667,10 +668,11 @@ namespace UnityEngine
                 g.components.Add(n);
                 map[c] = n;
                 order.Add(n);
+                sources.Add(c);
             }
             foreach (var ch in src.transform.children)
             {
-                var cg = CopyObjects(ch.gameObject, map, order);
+                var cg = CopyObjects(ch.gameObject, map, order, sources);
                 cg.tf.parentTf = g.tf;
             }
             return g;
