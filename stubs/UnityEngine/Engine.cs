@@ -34,7 +34,6 @@ namespace UnityEngine
         class Invocation { public MonoBehaviour mb; public string name; public float at, rate; }
 
         public static string ActiveScene { get { return activeScene; } }
-        public static IEnumerable<string> SceneNames { get { return sceneOrder; } }
         public static void RegisterScene(string name, Action builder) { if (!scenes.ContainsKey(name)) sceneOrder.Add(name); scenes[name] = builder; }
         public static void RegisterResource(string path, Object asset) { resources[path] = asset; }
         internal static Object LoadResource(string path) { Object o; return resources.TryGetValue(path, out o) ? o : null; }
@@ -193,8 +192,8 @@ namespace UnityEngine
             Build(builder);
             return true;
         }
-        /// <summary>Runs a builder as a scene file loads: nothing wakes until it returns.</summary>
-        public static void Build(Action builder)
+        // Runs a builder as a scene file loads: nothing wakes until it returns.
+        static void Build(Action builder)
         {
             building++;
             try { builder(); }
