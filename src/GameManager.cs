@@ -143,7 +143,8 @@ public class GameManager : MonoBehaviour {
 		} else {
 				AudioListener.volume = 0;
 		}	
-		// Retry, Home and Next all load the "LoadingScene" scene.
+		// Retry, Home and Next all load the "LoadingScene" scene; Retry replays the level, Home and
+		// Next first point it at the menu (Next opens level selection).
 		Application.LoadLevel("LoadingScene");
 	}
 
@@ -157,6 +158,8 @@ public class GameManager : MonoBehaviour {
 		} else {
 			AudioListener.volume = 0;
 		}
+		StaticVariables.mb_ShowLevelsel = false;
+		StaticVariables._sSceneToLoad = "0_Menu";
 		Application.LoadLevel("LoadingScene");
 		
 	}
@@ -173,6 +176,8 @@ public class GameManager : MonoBehaviour {
 		}
 	
 
+		StaticVariables.mb_ShowLevelsel = true;
+		StaticVariables._sSceneToLoad = "0_Menu";
 		Application.LoadLevel("LoadingScene");
 	
 		

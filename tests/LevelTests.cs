@@ -207,9 +207,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PauseStopsTimeSavesSensitivityAndRetryFails()
+        public void PauseStopsTimeSavesSensitivityRetryFailsAndHomeAndNextGoToTheMenu()
         {
-            var p = Level(2);
+            var p = Level(2, ("UnlockedLevelsA", 4));
             p.Do("wait 0.5", "tap Btn_Pause");
             Assert.Equal(0f, Time.timeScale);
             p.Do("slide mslider_Sensitivity 5", "tap Btn_Resume");
@@ -222,6 +222,18 @@ namespace Game.Tests
             p.Do("tap Btn_LFRetry", "wait 0.2");
             Assert.True(StaticVariables.mb_ShowLevelsel);
             Assert.Equal("LoadingScene", Engine.ActiveScene);
+            // GameManager's complete page after a win: Retry replays the level, Next opens level select.
+            string[] win = { "wait 0.5", "aim L4W1_Soldier1_Head", "tap JoyStick_Fire", "wait 0.5", "aim L4W1_Soldier2_Head",
+                "tap JoyStick_Fire", "wait 0.5", "aim L4W1_Soldier3_Head", "tap JoyStick_Fire", "wait 8" };
+            p.Do("wait 4", "tap Btn_Level4", "wait 0.5", "tap Btn_Play", "wait 4");
+            p.Do(win);
+            Assert.Contains("---- My Level :::: 4", p.Do("tap BtnRetry_Call", "wait 4"));
+            p.Do(win);
+            p.Do("tap BtnNext_Call", "wait 4", "tap Btn_Level5", "wait 0.5");
+            Assert.Contains("Text_GunName", p.Show());
+            // Home from GameManager's pause page reaches the main menu.
+            p.Do("tap Btn_Play", "wait 4", "tap BtnPause_Call", "tap BtnHome_Call", "wait 4");
+            Assert.Contains("[Btn_Settings]", p.Show());
         }
 
         // ---- the rules ----
