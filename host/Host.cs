@@ -1,5 +1,5 @@
 // The host does Unity's part for a player: it loads the scenes it builds, runs frames of 1/30 s and
-// turns typed commands into taps, keys, axes and looks. It holds no game rules.
+// turns typed commands into taps, keys, axes, sticks and looks. It holds no game rules.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -61,6 +61,11 @@ namespace GameHost
                     float v;
                     if (a.Length == 2 && float.TryParse(a[1], NumberStyles.Float, CultureInfo.InvariantCulture, out v)) Engine.SetAxis(a[0], v);
                     else Print("axis takes a name and a number");
+                    break;
+                case "stick":
+                    float sx, sy; var stick = a.Length == 3 ? ControllerBase.Find(a[0]) as AxesBasedController : null;
+                    if (stick != null && float.TryParse(a[1], NumberStyles.Float, CultureInfo.InvariantCulture, out sx) && float.TryParse(a[2], NumberStyles.Float, CultureInfo.InvariantCulture, out sy)) stick.Move(sx, sy);
+                    else Print("stick takes an active touch joystick's or touchpad's name and two numbers");
                     break;
                 case "aim": if (Need(a, 1)) Aim(arg); break;
                 case "slide":

@@ -37,9 +37,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PlayerWalksRunsBacksCrouchesAtAPointVaultsAndZooms()
+        public void PlayerWalksRunsBacksCrouchesAtAPointVaultsZoomsAndLooksWithTheTouchPad()
         {
-            var p = Level(2);
+            var p = Level(2, ("SensVal", 4f));
             p.Do("axis Vertical 0.5", "wait 1");
             Assert.InRange(X("Player"), 1.9f, 2.1f);
             p.Do("axis Vertical 1", "wait 1");
@@ -54,6 +54,10 @@ namespace Game.Tests
             p.Do("tap mg_BtnGetup", "wait 1", "tap Btn_AssaultZoom", "wait 0.5");
             Assert.False(TPS_Controls.myScript.CharacterAnim.GetBool("Is_Crouch"));
             Assert.Equal(25f, Camera.main.fieldOfView, 1);
+            // The pad's move (1 a frame, times its sensitivity 2) times the saved sensitivity, 15 frames.
+            float yaw = Find("CameraRig").transform.eulerAngles.y;
+            p.Do("stick TouchPad 1 0", "wait 0.5", "stick TouchPad 0 0", "wait 0.2");
+            Assert.Equal(120f, Mathf.DeltaAngle(yaw, Find("CameraRig").transform.eulerAngles.y), 1);
             Assert.Empty(Engine.Exceptions);
         }
 
