@@ -153,7 +153,7 @@ public class AircraftTest : MonoBehaviour {
         
         CancelInvoke("DropBomb");
         CancelInvoke("GotoTarget");
-        CancelInvoke("GotoBase");
+        StopCoroutine("GotoBase");
         CancelInvoke("GotoTargetOffset");
         GameManager.myScript.scr_LevelInfo.Check_LevelTargets();
 

@@ -124,9 +124,9 @@ public class EnemyPatrol : MonoBehaviour {
             EnemyStatus_Script.CurrentEnemyState = EnemyStatus.EnemyState.IdleWalk;
         }
         // Index -1 set at the end of the last pass becomes 0 here, so the patrol loops. The last
-        // point is the highest index it reaches.
+        // point is the highest index it reaches; with a single point the modulo keeps it at 0.
         DestPoint++;
-        agent.destination = PatrolBetweenPoints[DestPoint].position;
+        agent.destination = PatrolBetweenPoints[DestPoint % PatrolBetweenPoints.Length].position;
 
 
         //Infinite Loop - Used to Stop the method and restart

@@ -209,14 +209,14 @@ public class EnemyStatus : MonoBehaviour {
     }
 
     /// <summary>
-    /// Restores the state saved in TempState after a hurt reaction. An idle enemy is made alert
-    /// instead of going back to idle.
+    /// Restores the state saved in TempState after a hurt reaction. An idle enemy that is still
+    /// alive is made alert instead of going back to idle.
     /// </summary>
     void CheckPrvStateFromHurt()
     {
         // Casting to int compares across the two enums; it works only while IdleWalk has the same
         // position in both.
-        if ((int)TempState == (int)EnemyState.IdleWalk || TempState == TmpState.Idle)
+        if (((int)TempState == (int)EnemyState.IdleWalk || TempState == TmpState.Idle) && currentHealth > 0)
         {
             Debug.Log("MakingAlertEnemy");
 
@@ -226,8 +226,8 @@ public class EnemyStatus : MonoBehaviour {
         }
         else
         {
-            // A dead enemy is left in its death state; without this check the restore would bring
-            // it back.
+            // A dead enemy is left in its death state, idle or not; without this check the restore
+            // would bring it back.
             if (currentHealth > 0)
             {
                 if (TempState != TmpState.Hurt)

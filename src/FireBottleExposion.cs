@@ -97,9 +97,9 @@ public class FireBottleExposion : MonoBehaviour {
 				}
 				
 				
-				// GetComponentInParent also checks the hit object itself, so one hit can pass both
-				// blocks.
-				if (  hit.transform.GetComponentInParent<PanzerManager>() != null  && hit.transform.GetComponentInParent<PanzerManager>().Panzer_Health > 0 ) {
+				// GetComponentInParent also checks the hit object itself, so it is asked only when
+				// the object holds no PanzerManager of its own.
+				else if (  hit.transform.GetComponentInParent<PanzerManager>() != null  && hit.transform.GetComponentInParent<PanzerManager>().Panzer_Health > 0 ) {
 					int[] Door = new [] {
 						20,30
 					};

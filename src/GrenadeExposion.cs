@@ -80,9 +80,9 @@ public class GrenadeExposion : MonoBehaviour
                 near.transform.GetComponent<TacticalAI.HitBox>().myScript.Damage(50f, false);
             }
 
-            // Both the object's own PanzerManager and the first one found in its parents are
-            // checked. A component on the object itself is also found by GetComponentInParent, so
-            // a tank hit on its root collider takes damage twice.
+            // The object's own PanzerManager is checked first, and the first one found in its
+            // parents only without one. A component on the object itself is also found by
+            // GetComponentInParent, so asking both would damage a tank hit on its root collider twice.
             if (near.transform.tag == "Panzer")
             {
                 if (near.transform.GetComponent<PanzerManager>() != null && near.transform.GetComponent<PanzerManager>().Panzer_Health > 0)
@@ -97,7 +97,7 @@ public class GrenadeExposion : MonoBehaviour
                     EnemyHealthBar.myScript.ShowBarPercentage(near.transform.GetComponent<PanzerManager>().Panzer_Health / 100);
                 }
 
-                if (near.transform.GetComponentInParent<PanzerManager>() != null && near.transform.GetComponentInParent<PanzerManager>().Panzer_Health > 0)
+                else if (near.transform.GetComponentInParent<PanzerManager>() != null && near.transform.GetComponentInParent<PanzerManager>().Panzer_Health > 0)
                 {
                     int[] myDamages = { 20, 30 };
                     int myRandomNumber = Random.Range(0, myDamages.Length);

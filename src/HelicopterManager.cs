@@ -109,11 +109,12 @@ public class HelicopterManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Each hit at zero or below calls CrashLand again, which adds another Rigidbody and another
-    /// effect.
+    /// A hit once health is at zero or below does nothing, so CrashLand runs once.
     /// </summary>
     public void ApplyDamage(int DamageValue)
     {
+        if (HelicopterHealth <= 0)
+            return;
         HelicopterHealth-= DamageValue;
 
         if (HelicopterHealth <= 0)

@@ -42,8 +42,10 @@ public class HelpManager : MonoBehaviour {
 		// Without ColliderObj neither branch runs, so Is_HelpNeed keeps its Inspector value.
 		if (ColliderObj != null)
 		{
-			// This reads LevelManager.myScript, which is set in that object's Awake.
-			if (LevelManager.myScript.SelectedLevel == 1)
+			// This reads LevelManager.myScript, which is set in that object's Awake. SelectedLevel is
+			// set in LevelManager's Start, which may run after this one, so the level is worked out
+			// here the same way.
+			if ((LevelManager.myScript.Is_Test ? LevelManager.myScript.SelectedLevel : StaticVariables.mi_CurrentLevel) == 1)
 			{
 				Is_HelpNeed = true;
 				OffAllControls();

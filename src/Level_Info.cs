@@ -22,7 +22,7 @@ public class Level_Info : MonoBehaviour {
 	
 	void Start () {
 	
-		for(int i = 0; i <= CurrentWave;i++)
+		for(int i = CurrentWave; i <= CurrentWave;i++)
 		{
 			for(int j = 0; j <= Total_Waves[CurrentWave].Enemies.Length - 1;j++)
 			{

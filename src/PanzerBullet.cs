@@ -58,9 +58,9 @@ public class PanzerBullet : MonoBehaviour {
 			if(col.transform.tag == "Player")
 			{
 				// _isCol stops a second player collider in the sphere from dealing the 30 damage
-				// again.
+				// again; the loop goes on, so the shell still ends below.
 				if(_isCol)
-					return;
+					continue;
 				
 				_isCol = true;
 				

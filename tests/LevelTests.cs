@@ -256,6 +256,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASoldierWithOnePatrolPointKeepsWaitingThere()
+        {
+            var p = Level(6);
+            var patrol = LevelManager.myScript.LevelObjs[5].GetComponentInChildren<EnemyPatrol>(true);
+            patrol.PatrolBetweenPoints = new[] { patrol.PatrolBetweenPoints[0] };
+            p.Do("wait 5");
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(patrol.PatrolBetweenPoints[0].position, patrol.Agent.destination);
+        }
+
+        [Fact]
+        public void ALevelStartingAtALaterWaveCountsThatWaveOnce()
+        {
+            var p = Level(5);
+            LevelManager.myScript.LevelObjs[4].GetComponent<Level_Info>().CurrentWave = 1;
+            p.Do("wait 0.1");
+            Assert.Equal(2, Level_Info.myScript.Enemies_in_Wave.Count);
+        }
+
+        [Fact]
         public void LevelOneHitsDealTwoAndNoHitLandsWhileTheTimerIsStopped()
         {
             var p = new Play("1_Mud_Envi", ("SelectedLevelA", 1), ("HelpDone", 1));

@@ -41,11 +41,16 @@ namespace Game.Tests
         public void AircraftBombsThePlayerAndCrashesWhenShotDown()
         {
             var p = Level(8);
-            p.Do("wait 11");
-            Assert.True(Health < 100);
             var plane = One<AircraftTest>();
+            p.Do("wait 9");
+            while (Vector3.Distance(plane.transform.position, plane.TargetPoint.transform.position) > 1) p.Do("wait 0.1");
+            // Shot down during its one-second wait at the target: the wreck is not sent back to its base.
+            p.Do("wait 0.5");
             plane.ApplyDamage(100);
             Assert.NotNull(plane.GetComponent<Rigidbody>());
+            p.Do("wait 1");
+            Assert.True(Vector3.Distance(plane.transform.position, plane.SpawnPoints.position) > 30);
+            Assert.True(Health < 100);
             p.Do("wait 3");
             Assert.True(plane == null);
             Assert.Contains("Text_Totaltargets: \"1 / 1\"", p.Show());
@@ -68,12 +73,42 @@ namespace Game.Tests
             p.Do("wait 8");
             Assert.True(Vector3.Distance(heli.transform.position, PlayerManager.myScript.transform.position) < 20);
             heli.ApplyDamage(60);
+            heli.ApplyDamage(20);
+            Assert.Single(heli.transform.Cast<Transform>(), t => t.name == "HeliFire(Clone)");
             Assert.Empty(wave);
             Assert.False(heli.GetComponent<MapMarker>().isActive);
             Assert.Equal(GameManager.GameStates.At_LC, GameManager.myScript.CurrentGameState);
             p.Do("wait 4");
             Assert.True(drone == null && heli == null);
             NoErrors(p);
+        }
+
+        [Fact]
+        public void ATankShellHurtsOnceAndEndsWithTwoPlayerCollidersInItsBlast()
+        {
+            var p = Level(7);
+            var head = new GameObject("PlayerHead") { tag = "Player" };
+            head.AddComponent<BoxCollider>().size = new Vector3(0.4f, 0.4f, 0.4f);
+            head.transform.SetParent(Named("Player").transform, false);
+            head.transform.localPosition = new Vector3(0, 1.8f, 0);
+            p.Do("wait 2");
+            Assert.Equal(70f, Health);
+            Assert.Null(Named("TankShell(Clone)"));
+        }
+
+        [Fact]
+        public void AGrenadeAndAFireBottleHurtATankOnceThroughAColliderOnItsRoot()
+        {
+            var p = Level(7);
+            var tank = One<PanzerManager>();
+            Named("Hull").tag = Named("Turret").tag = "Untagged";
+            tank.gameObject.AddComponent<BoxCollider>().size = new Vector3(3, 2, 5);
+            tank.tag = "Panzer";
+            p.Do("aim Tank", "tap Btn_Grenade", "wait 3");
+            Assert.InRange(tank.Panzer_Health, 70f, 80f);
+            float left = tank.Panzer_Health;
+            p.Do("aim Tank", "tap Btn_FireBottle", "wait 3");
+            Assert.InRange(left - tank.Panzer_Health, 20f, 30f);
         }
 
         static VulcanManager Mount(Play p)
