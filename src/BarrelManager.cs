@@ -48,7 +48,7 @@ public class BarrelManager : MonoBehaviour {
                 print("Player Got Effect");
                 // Damage falls off linearly: with radius 10 and the player 4 units away, the
                 // damage is (10-4)*10 = 60. The cast truncates toward zero.
-                PlayerManager.myScript.PlayerDamage((int)((BarrelExp_Radius - DistanceFromPlayer) * 10));
+                PlayerManager.myScript.PlayerDamage((int)Mathf.Max(0, (BarrelExp_Radius - DistanceFromPlayer) * 10));
             }
 
             if (col.transform.tag.Contains("Enemy") ) {

@@ -42,7 +42,7 @@ public class DisableAirCraftBomb : MonoBehaviour {
 				print ("Player Got Effect with Aircraft");
 				// Damage falls off with distance: radius 5 with the player 2 away gives (5-2)*10 =
 				// 30.
-				PlayerManager.myScript.PlayerDamage( (int)((BombExp_Radius - DistanceFromPlayer) *10)) ;
+				PlayerManager.myScript.PlayerDamage( (int)Mathf.Max(0, (BombExp_Radius - DistanceFromPlayer) *10)) ;
 			}
 			
 			if(hit.transform.tag.Contains("Enemy"))

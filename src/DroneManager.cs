@@ -119,8 +119,10 @@ public class DroneManager : MonoBehaviour
 
     public void ApplyDamage(int DamageValue)
     {
+        // Damage that comes after health reaches zero does nothing, so CrashLand runs once.
+        if (DroneHealth <= 0)
+            return;
         DroneHealth -= DamageValue;
-        // Damage that comes after health reaches zero calls CrashLand again.
         if (DroneHealth <= 0)
         {
             CrashLand();
@@ -152,12 +154,12 @@ public class DroneManager : MonoBehaviour
             GameObject tempObj = Instantiate(Muzzle_Effect, Bullet_Pos1.transform.position, Quaternion.identity) as GameObject;
             tempObj.transform.parent = Bullet_Pos1.transform;
             tempObj.transform.localPosition = Vector3.zero;
-            tempObj.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            tempObj.transform.localRotation = Quaternion.identity;
 
             GameObject tempObj1 = Instantiate(Muzzle_Effect, Bullet_Pos2.transform.position, Quaternion.identity) as GameObject;
             tempObj1.transform.parent = Bullet_Pos2.transform;
             tempObj1.transform.localPosition = Vector3.zero;
-            tempObj1.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            tempObj1.transform.localRotation = Quaternion.identity;
 
             GameObject tempObj12 = Instantiate(Bullet, Bullet_Pos2.transform.position, Bullet.transform.localRotation);
             tempObj12.transform.parent = Bullet_Pos2.transform;
@@ -172,9 +174,9 @@ public class DroneManager : MonoBehaviour
 
                 int[] Temp = { 10, 15, 20 };
                 // The upper bound of the int Range is left out, so Randlen is 0 or 1 and the
-                // damage is 0 or 15; the values in Temp are never read.
+                // damage is 10 or 15.
                 int Randlen = UnityEngine.Random.Range(0, Temp.Length - 1);
-                PlayerManager.myScript.PlayerDamage(Randlen*15);
+                PlayerManager.myScript.PlayerDamage(Temp[Randlen]);
                 
             }
         }

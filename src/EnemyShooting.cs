@@ -80,7 +80,7 @@ public class EnemyShooting : MonoBehaviour {
       // back to true after Throw_Delay.
       if(EnemyStatus_Script.CurrentEnemyState ==EnemyStatus.EnemyState.G_StndFire && Dist_bw_Player>10f && onceflag)
      {
-          StartCoroutine(ChngetoG_Thow());
+          StartCoroutine("ChngetoG_Thow");
           Debug.Log("INSIDEEEEEEEEE SFFFFFFFF");
           onceflag=false;
      }
@@ -146,10 +146,10 @@ public class EnemyShooting : MonoBehaviour {
                  CancelInvoke("ShootPlayer");
                                   
                   InvokeRepeating("ShootPlayer", ShootInitialDelay, Random.Range(Time_Btwn_Shots_Minval, Time_Btwn_Shots_Maxval));
-                  // StopCoroutine given a fresh enumerator does not stop a running one, so a throw
-                  // check may already be pending when this starts another.
-                  StopCoroutine(ChngetoG_Thow());
-                 StartCoroutine(ChngetoG_Thow());
+                  // The throw checks run by name, so this stops any pending one, the one Update may
+                  // have started this frame too, before it starts another.
+                  StopCoroutine("ChngetoG_Thow");
+                 StartCoroutine("ChngetoG_Thow");
                  EnemyPatrol_Script.Agent.Stop();
                  EnemyPatrol_Script.Agent.destination = transform.position;
 
@@ -241,7 +241,7 @@ public class EnemyShooting : MonoBehaviour {
     {
         yield return new WaitForSeconds(2f);
         EnemyStatus_Script.CurrentEnemyState = EnemyStatus.EnemyState.G_StndFire;
-        StopCoroutine(ChngetoG_Thow());
+        StopCoroutine("ChngetoG_Thow");
         Is_Throw = true;
     }
     /// <summary>
@@ -402,8 +402,9 @@ public class EnemyShooting : MonoBehaviour {
                 GameObject _obj1 = Instantiate(WeaponManger.myScript.BulletLine,Vector3.zero, Bullet_Pos.transform.rotation) as GameObject;
                 _obj1.transform.parent = Bullet_Pos.transform;
                 _obj1.transform.localPosition =Vector3.zero;
-                // On a miss HitInfo is default, so the tracer moves toward the world origin.
-                iTween.MoveTo(_obj1.gameObject, iTween.Hash("x", HitInfo.point.x, "y", HitInfo.point.y, "z", HitInfo.point.z, "time", 0.1, "delay", 0, "easetype", iTween.EaseType.linear));                
+                // On a miss HitInfo has no point, so the tracer goes 100 units along the shot.
+                Vector3 TracerEnd = HitInfo.collider != null ? HitInfo.point : transform.position + direction * 100;
+                iTween.MoveTo(_obj1.gameObject, iTween.Hash("x", TracerEnd.x, "y", TracerEnd.y, "z", TracerEnd.z, "time", 0.1, "delay", 0, "easetype", iTween.EaseType.linear));                
                 // Only the latest muzzle effect is disabled, because _obj is overwritten on every
                 // shot.
                 Invoke("Disable_ShootEffect", 1f);

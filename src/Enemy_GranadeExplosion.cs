@@ -67,9 +67,9 @@ public class Enemy_GranadeExplosion : MonoBehaviour {
                     print("Player Got Effect");
 
                     // Damage drops linearly with distance, 10 per unit inside the radius: radius 5
-                    // at distance 2 gives (5-2)*10 = 30. Players outside the sphere are never
-                    // found, so the value cannot go negative.
-                    PlayerManager.myScript.PlayerDamage((int)((GrenadeExp_Radius - DistanceFromPlayer) * 10));
+                    // at distance 2 gives (5-2)*10 = 30. A collider can reach into the sphere while
+                    // its object's centre lies outside, so the value is kept from going negative.
+                    PlayerManager.myScript.PlayerDamage((int)Mathf.Max(0, (GrenadeExp_Radius - DistanceFromPlayer) * 10));
                 }
             }
 

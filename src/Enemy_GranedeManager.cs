@@ -143,10 +143,10 @@ public class Enemy_GranedeManager : MonoBehaviour
         // direction.
         CloneGrenadeObj.transform.rotation = Quaternion.LookRotation(Target.transform.position - CloneGrenadeObj.transform.position);
         float elapse_time = 0;
-        while (elapse_time < flightDuration)
+        while (elapse_time < flightDuration && CloneGrenadeObj != null)
         {
-            // The null check guards against the clone being destroyed mid-flight. The loop still
-            // runs until the flight time ends even if it was destroyed.
+            // The null check guards against the clone being destroyed mid-flight; the loop then
+            // ends, since the flight time no longer advances.
             if (CloneGrenadeObj != null)
             {
                 CloneGrenadeObj.transform.Translate(0, (Vy - (gravity * elapse_time)) * Time.deltaTime, Vx * Time.deltaTime);
@@ -183,7 +183,7 @@ public class Enemy_GranedeManager : MonoBehaviour
         float flightDuration = DistNew / Vx;
         ClonePetrolBombObj.transform.rotation = Quaternion.LookRotation(Target.transform.position - ClonePetrolBombObj.transform.position);
         float elapse_time = 0;
-        while (elapse_time < flightDuration)
+        while (elapse_time < flightDuration && ClonePetrolBombObj != null)
         {
             if (ClonePetrolBombObj != null)
             {

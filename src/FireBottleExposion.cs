@@ -120,7 +120,7 @@ public class FireBottleExposion : MonoBehaviour {
 			if ( hit.transform.tag == "GunTruck_Ammo" ) {
 				
 				
-				if (  hit.transform.GetComponent<PanzerManager>() != null  && hit.transform.GetComponent<VehicleAmmoManager>().Vehicle_Health > 0 ) {
+				if (  hit.transform.GetComponent<VehicleAmmoManager>() != null  && hit.transform.GetComponent<VehicleAmmoManager>().Vehicle_Health > 0 ) {
 					
 					int[] Door = new [] {
 						20,30
@@ -139,7 +139,7 @@ public class FireBottleExposion : MonoBehaviour {
 				}
 				
 				
-				if (  hit.transform.GetComponentInParent<VehicleAmmoManager>() != null  && hit.transform.GetComponentInParent<VehicleAmmoManager>().Vehicle_Health > 0 ) {
+				else if (  hit.transform.GetComponentInParent<VehicleAmmoManager>() != null  && hit.transform.GetComponentInParent<VehicleAmmoManager>().Vehicle_Health > 0 ) {
 					
 					int[] Door = new [] {
 						20,30

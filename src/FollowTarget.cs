@@ -24,8 +24,8 @@ public abstract class FollowTarget : MonoBehaviour
     {
         if (autoTargetPlayer)
         {
-            // FindTargetPlayer searches only when target is null, so an inactive target that is
-            // still assigned is kept.
+            // FindTargetPlayer searches when target is null or inactive; an inactive target is
+            // kept only while no active object is tagged Player.
             if (target == null || !target.gameObject.activeSelf)
             {
                 FindTargetPlayer();
@@ -44,8 +44,8 @@ public abstract class FollowTarget : MonoBehaviour
 
     public void FindTargetPlayer()
     {
-        // auto target an object tagged player, if no target has been assigned
-        if (target == null)
+        // auto target an object tagged player, if no target has been assigned or it is inactive
+        if (target == null || !target.gameObject.activeSelf)
         {
             GameObject targetObject = GameObject.FindGameObjectWithTag("Player");
             if (targetObject)

@@ -97,9 +97,9 @@ public class GameManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		if (TotalKills != 0) {			
+		if (TotalKills != 0 && ShootedBulletCount != 0) {			
 			// Accuracy is kills per bullet as a percent: 5 kills from 20 shots gives 25. It is
-			// recomputed every frame once there is a kill.
+			// recomputed every frame once there is a kill and a bullet fired.
 			Accuracy = ((float)TotalKills / (float)ShootedBulletCount)*100;	
 		}
 

@@ -72,7 +72,7 @@ public class GrenadeExposion : MonoBehaviour
                 print("Player Got Effect");
                 // Damage shrinks with distance, at ten points per unit inside the radius. With
                 // radius 5 and distance 2, the player takes 30.
-                PlayerManager.myScript.PlayerDamage((int)((GrenadeExp_Radius - DistanceFromPlayer) * 10));
+                PlayerManager.myScript.PlayerDamage((int)Mathf.Max(0, (GrenadeExp_Radius - DistanceFromPlayer) * 10));
             }
 
             if (near.transform.tag == "HitBox" && near.transform.GetComponent<TacticalAI.HitBox>().myScript.health > 0)
@@ -110,9 +110,9 @@ public class GrenadeExposion : MonoBehaviour
 
             if (near.transform.tag == "GunTruck_Ammo")
             {
-                // The null check is on PanzerManager, but the health is read from
-                // VehicleAmmoManager. The branch runs only when both components are on the object.
-                if (near.transform.GetComponent<PanzerManager>() != null && near.transform.GetComponent<VehicleAmmoManager>().Vehicle_Health > 0)
+                // As for tanks, the parents are asked only when the object holds no
+                // VehicleAmmoManager of its own, so a truck is damaged once per collider.
+                if (near.transform.GetComponent<VehicleAmmoManager>() != null && near.transform.GetComponent<VehicleAmmoManager>().Vehicle_Health > 0)
                 {
                     int[] myDamages = { 20, 30 };
                     int myRandomNumber = Random.Range(0, myDamages.Length);
@@ -122,7 +122,7 @@ public class GrenadeExposion : MonoBehaviour
                     EnemyHealthBar.myScript.ShowBarPercentage(near.transform.GetComponent<VehicleAmmoManager>().Vehicle_Health / 100);
                 }
 
-                if (near.transform.GetComponentInParent<VehicleAmmoManager>() != null && near.transform.GetComponentInParent<VehicleAmmoManager>().Vehicle_Health > 0)
+                else if (near.transform.GetComponentInParent<VehicleAmmoManager>() != null && near.transform.GetComponentInParent<VehicleAmmoManager>().Vehicle_Health > 0)
                 {
                     int[] myDamages = { 20, 30 };
                     int myRandomNumber = Random.Range(0, myDamages.Length);

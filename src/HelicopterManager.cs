@@ -149,12 +149,12 @@ public class HelicopterManager : MonoBehaviour
             GameObject MuzzleFire_Clone = Instantiate(Muzzle_Effect, Bullet_Pos1.transform.position, Quaternion.identity) as GameObject;
              MuzzleFire_Clone.transform.parent = Bullet_Pos1.transform;
              MuzzleFire_Clone.transform.localPosition = Vector3.zero;
-             MuzzleFire_Clone.transform.localRotation =new Quaternion(0f,0f,0f,0f);
+             MuzzleFire_Clone.transform.localRotation =Quaternion.identity;
 
              GameObject MuzzleFire_Clone1 = Instantiate(Muzzle_Effect, Bullet_Pos2.transform.position, Quaternion.identity) as GameObject;
              MuzzleFire_Clone1.transform.parent = Bullet_Pos2.transform;
              MuzzleFire_Clone1.transform.localPosition = Vector3.zero;
-             MuzzleFire_Clone1.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+             MuzzleFire_Clone1.transform.localRotation = Quaternion.identity;
             GameObject bullet2 = Instantiate(Bullet, Bullet_Pos2.transform.position, Bullet.transform.localRotation) as GameObject;
             bullet2.transform.parent = Bullet_Pos2.transform;
             bullet2.transform.localPosition = Vector3.zero;
@@ -166,10 +166,10 @@ public class HelicopterManager : MonoBehaviour
 
                 int[] myValue = new int[] { 15, 25, 30 };
                 // Random.Range with ints excludes the upper bound, so value is 0 or 1 and damage
-                // is 0 or 50. It is an index and the array contents are never read.
+                // is 15 or 25.
                 int value = Random.Range(0, myValue.Length - 1);
 
-                PlayerManager.myScript.PlayerDamage(value * 50);
+                PlayerManager.myScript.PlayerDamage(myValue[value]);
             }
 
         }

@@ -79,7 +79,7 @@ public class LandMineManager : MonoBehaviour {
 				print ("Player Got Effect");
 				// Damage falls off linearly with distance. With radius 5 and distance 2, damage is
 				// (5 - 2) * 10 = 30.
-				PlayerManager.myScript.PlayerDamage((int)((LandMineExp_Radius - DistanceFromPlayer) * 10));
+				PlayerManager.myScript.PlayerDamage((int)Mathf.Max(0, (LandMineExp_Radius - DistanceFromPlayer) * 10));
 			}
 			
 			if (hit.transform.tag.Contains("Enemy"))

@@ -11,8 +11,9 @@ public class RotateObject : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// RoteationSpeed is in degrees per second, scaled by frame time.
-		transform.Rotate (transform.up * RoteationSpeed * Time.deltaTime);
+		// RoteationSpeed is in degrees per second, scaled by frame time; mb_ZAxis spins about the
+		// forward axis instead of the up axis.
+		transform.Rotate ((mb_ZAxis ? transform.forward : transform.up) * RoteationSpeed * Time.deltaTime);
 
 	}
 }

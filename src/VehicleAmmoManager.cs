@@ -165,7 +165,7 @@ public class VehicleAmmoManager : MonoBehaviour
 				GameObject Muzzle_Ref= (GameObject)Instantiate(Muzzle_Effect, Bullet_Pos.transform.position,Quaternion.identity);
 				Muzzle_Ref.transform.parent=Bullet_Pos.transform;
 				Muzzle_Ref.transform.localPosition=Vector3.zero;
-				Muzzle_Ref.transform.localRotation=new Quaternion (0,0,0,0);
+				Muzzle_Ref.transform.localRotation=Quaternion.identity;
 			}
 		}
 	}
