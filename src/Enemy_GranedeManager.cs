@@ -145,8 +145,8 @@ public class Enemy_GranedeManager : MonoBehaviour
         float elapse_time = 0;
         while (elapse_time < flightDuration && CloneGrenadeObj != null)
         {
-            // The null check guards against the clone being destroyed mid-flight; the loop then
-            // ends, since the flight time no longer advances.
+            // The loop condition ends the flight when the clone is destroyed mid-flight, since its
+            // flight time would no longer advance.
             if (CloneGrenadeObj != null)
             {
                 CloneGrenadeObj.transform.Translate(0, (Vy - (gravity * elapse_time)) * Time.deltaTime, Vx * Time.deltaTime);
