@@ -39,6 +39,7 @@ public class EnemyShooting : MonoBehaviour {
     public float Max_ThrowDist;
     float Dist_bw_Player;
     public float DamageHighRange;
+    int CrouchPointIndex;
     void Awake()
     {
         myScript = this; 
@@ -166,6 +167,8 @@ public class EnemyShooting : MonoBehaviour {
             if (EnemyStatus_Script.CurrentEnemyState == EnemyStatus.EnemyState.Run)
             {
                 CancelInvoke("ShootPlayer");
+                // One crouch point is picked per Run, and the poll heads for it until arrival.
+                CrouchPointIndex = Random.Range(0, EnemyPatrol_Script.CrouchPoints.Length);
                 CancelInvoke("CheckCrouchpoints");
                 // Cancelled first so that re-entering Run never leaves two repeating polls.
                 InvokeRepeating("CheckCrouchpoints", 0.01f, 0.01f);
@@ -222,9 +225,8 @@ public class EnemyShooting : MonoBehaviour {
         {
             // G_Run always heads for the first crouch point.
             EnemyPatrol_Script.Agent.SetDestination(EnemyPatrol_Script.CrouchPoints[0].transform.position);
-            // remainingDistance can read 0 before a new path is computed, so the arrival check may
-            // pass early.
-            if (EnemyPatrol_Script.Agent.remainingDistance == 0)
+            // Arrival waits for the path, and counts within the agent's stopping distance.
+            if (!EnemyPatrol_Script.Agent.pathPending && EnemyPatrol_Script.Agent.remainingDistance <= EnemyPatrol_Script.Agent.stoppingDistance)
             {
                 EnemyStatus_Script.CurrentEnemyState = EnemyStatus.EnemyState.G_StndFire;
                 EnemyPatrol_Script.Agent.Stop();
@@ -271,10 +273,8 @@ public class EnemyShooting : MonoBehaviour {
         Debug.Log("CheckCrouchpoints Invoke started");
         if (EnemyPatrol_Script.CrouchPoints.Length != 0)
         {
-            // A new random crouch point is picked on every 0.01 s poll, so the destination can
-            // change until arrival.
-            EnemyPatrol_Script.Agent.SetDestination(EnemyPatrol_Script.CrouchPoints[Random.Range(0, EnemyPatrol_Script.CrouchPoints.Length)].transform.position);
-            if (EnemyPatrol_Script.Agent.remainingDistance == 0)
+            EnemyPatrol_Script.Agent.SetDestination(EnemyPatrol_Script.CrouchPoints[CrouchPointIndex].transform.position);
+            if (!EnemyPatrol_Script.Agent.pathPending && EnemyPatrol_Script.Agent.remainingDistance <= EnemyPatrol_Script.Agent.stoppingDistance)
             {
                 EnemyStatus_Script.CurrentEnemyState = EnemyStatus.EnemyState.CrouchFire;
                 EnemyPatrol_Script.Agent.Stop();

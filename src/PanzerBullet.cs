@@ -29,8 +29,13 @@ public class PanzerBullet : MonoBehaviour {
 	void Update () {
 	
 		// Moves in local space toward BulletRange units along local back. The shell is parented
-		// under the muzzle, so its path follows the muzzle.
+		// under the muzzle, so its path follows the muzzle. A shell that gets there without
+		// hitting anything ends.
 		transform.localPosition = Vector3.MoveTowards(transform.localPosition,Vector3.back * BulletRange,BulletSpeed * Time.deltaTime);
+		if(transform.localPosition == Vector3.back * BulletRange)
+		{
+			Disable_Bullet();
+		}
 
 	}
 

@@ -32,7 +32,7 @@ using UnityEngine;
 
 	public void SniperDeactivate()
 	{
-		Is_SniperFire = true;
+		Is_SniperFire = false;
 	}
 	public void SniperFire()
 	{

@@ -21,8 +21,15 @@ public class Sound_Manager : MonoBehaviour {
 
 	void Awake()
 	{
+		// A copy made by loading the scene again goes, so the one kept across scenes stays the
+		// only one.
+		if(_instance != null && _instance != this)
+		{
+			Destroy(gameObject);
+			return;
+		}
 		_instance = this;
-		// Survives scene loads. A later copy's Awake takes over _instance.
+		// Survives scene loads.
 		DontDestroyOnLoad(this);
 
 		// Each direct child is expected to carry an AudioSource, since Stop_AllSounds calls Stop
@@ -42,8 +49,8 @@ public class Sound_Manager : MonoBehaviour {
 	}
 	void OnDisable()
 	{
-		// Clears the static only if it still points here, so disabling an older copy leaves the
-		// current one.
+		// Clears the static only if it still points here, so a copy that goes leaves the kept
+		// one.
 		if(_instance == this)
 		{
 			_instance = null;

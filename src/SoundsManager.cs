@@ -9,6 +9,13 @@ public class SoundsManager : MonoBehaviour {
 	public GameObject Sound_Die;
 	void Awake()
 	{
+		// A copy made by loading a level again goes, so the one kept across scenes stays the only
+		// one.
+		if(myScript != null && myScript != this)
+		{
+			Destroy(gameObject);
+			return;
+		}
 		myScript = this;
 		DontDestroyOnLoad(gameObject);
 	}

@@ -184,9 +184,9 @@ public class TPS_Controls : MonoBehaviour
                 this.AutoMove();
                 PlayAreaManager.myScript.Call_PlayArea(false);
             }
-            // The arrival check runs in the same frame as AutoMove. remainingDistance can read 0
-            // before the path is computed, so this may fire the frame right after SetDestination.
-            if ((this.m_Agent.remainingDistance <= 0f) && this.mb_CanAutoMove)
+            // The arrival check runs in the same frame as AutoMove, and waits until the path is
+            // computed.
+            if (!this.m_Agent.pathPending && (this.m_Agent.remainingDistance <= 0f) && this.mb_CanAutoMove)
             {
                 Debug.Log("---- Reached Point");
                 PlayAreaManager.myScript.Call_PlayArea(true);
@@ -229,8 +229,9 @@ public class TPS_Controls : MonoBehaviour
                 }
             }
             this.VaultMoveUP();
-            // All three crouch states skip the normal locomotion below. They can only leave
-            // through the Is_CanMoveFromCrouch branch, which opens one second after CrouchCall_In.
+            // All three crouch states skip the normal locomotion below. They leave through the
+            // Is_CanMoveFromCrouch branch, which opens one second after CrouchCall_In, or at the
+            // vulcan gun through the branch after it.
             if (((this.PlayerState != PlayerStates.Crouch) && (this.PlayerState != PlayerStates.CrouchReloading)) && (this.PlayerState != PlayerStates.CrouchFiring))
             {
                 if (this.PlayerState != PlayerStates.GrenadeThorwing)
@@ -661,6 +662,9 @@ public class TPS_Controls : MonoBehaviour
     public void VulcanGunCall_In()
     {
         Is_CanMoveFromValcunGun = false;
+        // Manning the gun is a crouch state, so Update's stick check reaches the branch that
+        // leaves the gun.
+        PlayerState = PlayerStates.Crouch;
         Invoke("MakeTrueMoveFromVulcanGun", 1f);
         // While the gun is manned, the player camera, the held gun and every renderer are turned
         // off. VulcanGunCall_Out undoes each of these.
@@ -722,6 +726,7 @@ public class TPS_Controls : MonoBehaviour
         PlayerCamera.GetComponent<Camera>().fieldOfView = 60f;
         SwipeJoyStick.GetComponent<TouchControlsKit.TCKTouchpad>().sensitivity = 2f;
         PlayAreaManager.myScript.SniperScope.gameObject.SetActive(false);
+        PlayAreaManager.myScript.JoyStick_Movement.gameObject.SetActive(true);
 
         PlayAreaManager.myScript.JoyStick_Fire.gameObject.SetActive(false);
         PlayAreaManager.myScript.Btn_Grenade.gameObject.SetActive(true);

@@ -384,10 +384,8 @@ public class TweenHandler : MonoBehaviour
 			}
 			else
 			{
-				// Tweens toward the alpha stored at enable time; OnSpriteFadeReverseComplete then
-				// forces 0.
 				iTween.ValueTo(gameObject , iTween.Hash("from" , gameObject.GetComponent< UnityEngine.UI.Image > ().color.a,
-				                                    "to" , mc_Originalcolor.a ,
+				                                    "to" , 0 ,
 				                                    "Time" , mf_Time, 
 				                                    "delay" ,mf_RevDelay ,
 				                                    "easetype", effectType,
@@ -411,7 +409,7 @@ public class TweenHandler : MonoBehaviour
 		if(mb_WithAlphaFade == true)
 		{
 			iTween.ValueTo(gameObject , iTween.Hash("from" , gameObject.GetComponent< UnityEngine.UI.Image > ().color.a ,
-			                                        "to" , mc_Originalcolor.a ,
+			                                        "to" , 0 ,
 			                                        "Time" , mf_Time, 
 			                                         "delay" ,0 ,
 			                                        "easetype", effectType,

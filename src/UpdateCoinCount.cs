@@ -6,11 +6,11 @@ public class UpdateCoinCount : MonoBehaviour {
     public Text _CoinText;
 
     /// <summary>
-    /// -1 until the first Update copies in the real coin total.
+    /// -1 until Awake copies in the real coin total.
     /// </summary>
     int currentCoinVal = -1;
 
-    void OnAwake()
+    void Awake()
     {
         _CoinText = gameObject.GetComponent<Text>();
         currentCoinVal = StaticVariables.mi_TotalCoins;

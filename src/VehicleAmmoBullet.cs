@@ -27,9 +27,13 @@ public class VehicleAmmoBullet : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		// Moves in local space toward BulletRange along the parent's forward axis, so the shell
-		// stops there and stays until it hits something.
+		// Moves in local space toward BulletRange along the parent's forward axis; a shell that
+		// gets there without hitting anything ends.
 		transform.localPosition = Vector3.MoveTowards (transform.localPosition, Vector3.forward * BulletRange, BulletSpeed * Time.deltaTime);
+		if (transform.localPosition == Vector3.forward * BulletRange)
+		{
+			Disable_Bullet();
+		}
 	}
 
 	void OnCollisionEnter (Collision Obj)

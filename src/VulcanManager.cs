@@ -103,6 +103,7 @@ public class VulcanManager : MonoBehaviour
 			ValueInc=0;
 		}
 		Vulcan_Gun.GetComponent<Animator>().SetBool("Is_Firing",false);
+		Is_VulcanFiring=false;
 	}
 
 	public void MakeFalseVulcanFire()

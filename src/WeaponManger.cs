@@ -309,8 +309,9 @@ public class WeaponManger : MonoBehaviour {
                     ImpactClone.transform.parent = aHit.transform;
                 }
 
-                // FOR TURRET..
-                if (aHit.transform.GetComponentInParent<PanzerManager>() != null)
+                // FOR TURRET.. GetComponentInParent also finds a PanzerManager on the hit object
+                // itself, so it is asked only when the object holds none.
+                else if (aHit.transform.GetComponentInParent<PanzerManager>() != null)
                 {
                     Debug.Log("--- TURRETTTTTTTTT");
                     if (aHit.transform.GetComponentInParent<PanzerManager>().Panzer_Health > 0)

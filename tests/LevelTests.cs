@@ -238,6 +238,8 @@ namespace Game.Tests
             // Home from GameManager's pause page reaches the main menu.
             p.Do("tap Btn_Play", "wait 4", "tap BtnPause_Call", "tap BtnHome_Call", "wait 4");
             Assert.Contains("[Btn_Settings]", p.Show());
+            Assert.Single(Object.FindObjectsOfType<Sound_Manager>());
+            Assert.Single(Object.FindObjectsOfType<SoundsManager>());
         }
 
         // ---- the rules ----
@@ -264,6 +266,22 @@ namespace Game.Tests
             p.Do("wait 5");
             Assert.Empty(Engine.Exceptions);
             Assert.Equal(patrol.PatrolBetweenPoints[0].position, patrol.Agent.destination);
+        }
+
+        [Fact]
+        public void SoldiersReachOneOfSeveralCoverPointsAndCoverWithinAStoppingDistance()
+        {
+            var p = Level(2);
+            p.Do("wait 0.5");
+            var patrol = Soldier("L2W1_Soldier2").GetComponent<EnemyPatrol>();
+            patrol.CrouchPoints = new[] { patrol.CrouchPoints[0], Find("L2W1_Soldier2_Patrol2").transform };
+            var log = p.Do("aim L2W1_Soldier1_Spine", "tap JoyStick_Fire", "wait 8");
+            Assert.Contains("CROUCHING", log);
+            p = Level(3);
+            p.Do("wait 0.1");
+            Find("L3W1_Soldier2").GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance = 0.5f;
+            p.Do("wait 9");
+            Assert.Equal(EnemyStatus.EnemyState.G_StndFire, Soldier("L3W1_Soldier2").CurrentEnemyState);
         }
 
         [Fact]

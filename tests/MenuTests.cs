@@ -59,6 +59,39 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ImageAlphaFadesPlayOutTowardClear()
+        {
+            var p = Menu();
+            var fades = new[] { TweenHandler.e_EffectType.AlphaFade, TweenHandler.e_EffectType.Scale }.Select(fx =>
+            {
+                var g = new GameObject("Fade" + fx);
+                g.SetActive(false);
+                g.AddComponent<UnityEngine.UI.Image>();
+                var t = g.AddComponent<TweenHandler>();
+                t.m_EffectType = fx; t.mb_WithAlphaFade = fx == TweenHandler.e_EffectType.Scale; t.mf_Time = 0.6f; t.mf_AlphaVal = 1f;
+                g.SetActive(true);
+                t.Call_Anim();
+                return t;
+            }).ToArray();
+            p.Do("wait 0.8");
+            foreach (var t in fades) t.Reverse_Anim();
+            p.Do("wait 0.3");
+            foreach (var t in fades) Assert.InRange(t.GetComponent<UnityEngine.UI.Image>().color.a, 0.2f, 0.8f);
+        }
+
+        [Fact]
+        public void ACoinLabelLeftUnsetFindsItsOwnText()
+        {
+            var p = Menu(("TotalCoinsA", 1500));
+            var g = new GameObject("CoinLabel");
+            g.AddComponent<UnityEngine.UI.Text>();
+            g.AddComponent<UpdateCoinCount>();
+            p.Do("wait 0.1");
+            Assert.Equal("1500", g.GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
         public void SavedSoundOffStartsMuted()
         {
             var p = Menu(("SC_Sound", 0));

@@ -97,15 +97,32 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AGrenadeAndAFireBottleHurtATankOnceThroughAColliderOnItsRoot()
+        public void ShellsThatHitNothingEndAtTheirRange()
+        {
+            var p = Level(7);
+            var truck = One<VehicleAmmoManager>();
+            truck.Fire_Range = 40;
+            truck.Bullet.GetComponent<VehicleAmmoBullet>().BulletRange = 5;
+            One<PanzerManager>().Bullet.GetComponent<PanzerBullet>().BulletRange = 5;
+            p.Do("wait 2.5");
+            Assert.Contains("VehicleAmmo___SHOOTTT", p.Host.Lines);
+            Assert.Null(Named("TruckShell(Clone)"));
+            Assert.Null(Named("TankShell(Clone)"));
+            Assert.Equal(100f, Health);
+        }
+
+        [Fact]
+        public void AShotAGrenadeAndAFireBottleHurtATankOnceThroughAColliderOnItsRoot()
         {
             var p = Level(7);
             var tank = One<PanzerManager>();
             Named("Hull").tag = Named("Turret").tag = "Untagged";
             tank.gameObject.AddComponent<BoxCollider>().size = new Vector3(3, 2, 5);
             tank.tag = "Panzer";
+            p.Do("aim Tank", "tap JoyStick_Fire", "wait 0.3");
+            Assert.Equal(95f, tank.Panzer_Health);
             p.Do("aim Tank", "tap Btn_Grenade", "wait 3");
-            Assert.InRange(tank.Panzer_Health, 70f, 80f);
+            Assert.InRange(tank.Panzer_Health, 65f, 75f);
             float left = tank.Panzer_Health;
             p.Do("aim Tank", "tap Btn_FireBottle", "wait 3");
             Assert.InRange(left - tank.Panzer_Health, 20f, 30f);
@@ -132,7 +149,10 @@ namespace Game.Tests
             Assert.True(v.Vulcan_Barrel.GetComponent<AutoMoveAndRotate>().rotateDegreesPerSecond.value.z <= -100);
             p.Do("wait 1", "up JoyStick_Fire");
             Assert.Contains("Text_Totaltargets: \"1 / 2\"", p.Show());
-            p.Do("tap mg_BtnGetup", "axis Vertical 0.5", "wait 0.5", "axis Vertical 0");
+            float heat = v.HeatTime;
+            p.Do("wait 1");
+            Assert.Equal(heat, v.HeatTime);
+            p.Do("axis Vertical 0.5", "wait 0.5", "axis Vertical 0");
             Assert.False(v.Is_VulcanActive);
             Assert.NotNull(Named("Btn_Grenade"));
             NoErrors(p);
@@ -180,6 +200,10 @@ namespace Game.Tests
             Assert.Contains("Text_Totaltargets: \"1 / 1\"", p.Show());
             p.Do("tap Btn_Sniper");
             Assert.Null(Named("SniperScope"));
+            Assert.NotNull(Named("JoyStick_Movement"));
+            int shots = p.Host.Lines.Count(l => l.StartsWith("Hit Name"));
+            p.Do("wait 2", "aim Turret", "key F", "wait 0.5");
+            Assert.Equal(shots, p.Host.Lines.Count(l => l.StartsWith("Hit Name")));
             NoErrors(p);
         }
 
