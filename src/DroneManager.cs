@@ -151,12 +151,12 @@ public class DroneManager : MonoBehaviour
         // something is within 100 units straight ahead.
         if (Physics.Raycast(transform.position + Vector3.right * UnityEngine.Random.Range(-Player_Offset, Player_Offset), transform.forward * 200, out hit, 100))
         {
-            GameObject tempObj = Instantiate(Muzzle_Effect, Bullet_Pos1.transform.position, Quaternion.identity) as GameObject;
+            GameObject tempObj = Instantiate(Muzzle_Effect, Bullet_Pos1.transform.position, Quaternion.identity);
             tempObj.transform.parent = Bullet_Pos1.transform;
             tempObj.transform.localPosition = Vector3.zero;
             tempObj.transform.localRotation = Quaternion.identity;
 
-            GameObject tempObj1 = Instantiate(Muzzle_Effect, Bullet_Pos2.transform.position, Quaternion.identity) as GameObject;
+            GameObject tempObj1 = Instantiate(Muzzle_Effect, Bullet_Pos2.transform.position, Quaternion.identity);
             tempObj1.transform.parent = Bullet_Pos2.transform;
             tempObj1.transform.localPosition = Vector3.zero;
             tempObj1.transform.localRotation = Quaternion.identity;

@@ -22,7 +22,7 @@ public class EnemyCreate : MonoBehaviour {
         {
             
 			int sndr	= Random.Range(0,GameManager.myScript.mlist_Humans.Count);
-			Obj = Instantiate(GameManager.myScript.mlist_Humans[sndr].gameObject, transform.position, transform.rotation) as GameObject;
+			Obj = Instantiate(GameManager.myScript.mlist_Humans[sndr].gameObject, transform.position, transform.rotation);
             Obj.transform.parent = transform;
         }
 	}

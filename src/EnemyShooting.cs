@@ -395,11 +395,11 @@ public class EnemyShooting : MonoBehaviour {
                 }
                
                 // The muzzle effect spawns on every shot, hit or miss.
-                _obj = Instantiate(Fire_Particle, new Vector3(Bullet_Pos.position.x, Bullet_Pos.position.y, Bullet_Pos.position.z), Bullet_Pos.transform.rotation) as GameObject;
+                _obj = Instantiate(Fire_Particle, new Vector3(Bullet_Pos.position.x, Bullet_Pos.position.y, Bullet_Pos.position.z), Bullet_Pos.transform.rotation);
                
                 _obj.transform.parent = Bullet_Pos.transform;
                 _obj.transform.localPosition = Vector3.zero;
-                GameObject _obj1 = Instantiate(WeaponManger.myScript.BulletLine,Vector3.zero, Bullet_Pos.transform.rotation) as GameObject;
+                GameObject _obj1 = Instantiate(WeaponManger.myScript.BulletLine,Vector3.zero, Bullet_Pos.transform.rotation);
                 _obj1.transform.parent = Bullet_Pos.transform;
                 _obj1.transform.localPosition =Vector3.zero;
                 // On a miss HitInfo has no point, so the tracer goes 100 units along the shot.

@@ -66,7 +66,7 @@ public class Enemy_GranedeManager : MonoBehaviour
         {
             Is_GrenadeReady = false;
 
-            CloneGrenadeObj = Instantiate(GrenadeObj, GrenadePos.transform.position, Quaternion.identity) as GameObject;
+            CloneGrenadeObj = Instantiate(GrenadeObj, GrenadePos.transform.position, Quaternion.identity);
             CloneGrenadeObj.transform.parent = GrenadeParent.transform;
 
             CloneGrenadeObj.transform.localPosition = Vector3.zero;
@@ -81,7 +81,7 @@ public class Enemy_GranedeManager : MonoBehaviour
              Is_PetrolBombReady = false;
 
              // The petrol bomb spawns at GrenadePos; PetrolBombPos is not used here.
-             ClonePetrolBombObj = Instantiate(PetrolBombObj, GrenadePos.transform.position, Quaternion.identity) as GameObject;
+             ClonePetrolBombObj = Instantiate(PetrolBombObj, GrenadePos.transform.position, Quaternion.identity);
              ClonePetrolBombObj.transform.parent = PetrolBombParent.transform;
 
              ClonePetrolBombObj.transform.localPosition = Vector3.zero;

@@ -177,7 +177,7 @@ public class FireBottleExposion : MonoBehaviour {
 		
 		}
 		// Spawned after the loop, so there is one effect per blast, removed after 10 seconds.
-		GameObject FireBottleExp_Clone = Instantiate (FireBottleExpParticle, transform.position, Quaternion.identity)as GameObject;
+		GameObject FireBottleExp_Clone = Instantiate (FireBottleExpParticle, transform.position, Quaternion.identity);
 		// Marks the bottle ready again before this object goes a second later.
 		FireBottleManager.myScript.Is_FireBottleReady = true;
 		Destroy (FireBottleExp_Clone, 10F);

@@ -100,7 +100,7 @@ public class GameManager : MonoBehaviour {
 		if (TotalKills != 0 && ShootedBulletCount != 0) {			
 			// Accuracy is kills per bullet as a percent: 5 kills from 20 shots gives 25. It is
 			// recomputed every frame once there is a kill and a bullet fired.
-			Accuracy = ((float)TotalKills / (float)ShootedBulletCount)*100;	
+			Accuracy = ((float)TotalKills / ShootedBulletCount)*100;	
 		}
 
 	}

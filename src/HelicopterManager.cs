@@ -76,7 +76,7 @@ public class HelicopterManager : MonoBehaviour
     /// </summary>
     void OnCollisionEnter(Collision Coll)
     {
-        CrashEffect = Instantiate(CrashParticle, transform.position, Quaternion.identity) as GameObject;
+        CrashEffect = Instantiate(CrashParticle, transform.position, Quaternion.identity);
 
         CrashEffect.transform.parent = this.gameObject.transform;
         
@@ -90,7 +90,7 @@ public class HelicopterManager : MonoBehaviour
     {
         CancelInvoke();
 
-        CrashEffect = Instantiate(CrashParticle, transform.position, Quaternion.identity) as GameObject;
+        CrashEffect = Instantiate(CrashParticle, transform.position, Quaternion.identity);
         CrashEffect.transform.parent = this.gameObject.transform;
 
         this.transform.gameObject.AddComponent<Rigidbody>();
@@ -143,19 +143,19 @@ public class HelicopterManager : MonoBehaviour
     {
      if (Physics.Raycast(transform.position + Vector3.right *Random.Range(-Player_Offset, Player_Offset), transform.forward * 200, out hit, 100))
         {
-            GameObject bullet = Instantiate(Bullet, Bullet_Pos1.transform.position, Bullet.transform.localRotation) as GameObject;
+            GameObject bullet = Instantiate(Bullet, Bullet_Pos1.transform.position, Bullet.transform.localRotation);
             bullet.transform.parent = Bullet_Pos1.transform;
             bullet.transform.localPosition = Vector3.zero;
-            GameObject MuzzleFire_Clone = Instantiate(Muzzle_Effect, Bullet_Pos1.transform.position, Quaternion.identity) as GameObject;
+            GameObject MuzzleFire_Clone = Instantiate(Muzzle_Effect, Bullet_Pos1.transform.position, Quaternion.identity);
              MuzzleFire_Clone.transform.parent = Bullet_Pos1.transform;
              MuzzleFire_Clone.transform.localPosition = Vector3.zero;
              MuzzleFire_Clone.transform.localRotation =Quaternion.identity;
 
-             GameObject MuzzleFire_Clone1 = Instantiate(Muzzle_Effect, Bullet_Pos2.transform.position, Quaternion.identity) as GameObject;
+             GameObject MuzzleFire_Clone1 = Instantiate(Muzzle_Effect, Bullet_Pos2.transform.position, Quaternion.identity);
              MuzzleFire_Clone1.transform.parent = Bullet_Pos2.transform;
              MuzzleFire_Clone1.transform.localPosition = Vector3.zero;
              MuzzleFire_Clone1.transform.localRotation = Quaternion.identity;
-            GameObject bullet2 = Instantiate(Bullet, Bullet_Pos2.transform.position, Bullet.transform.localRotation) as GameObject;
+            GameObject bullet2 = Instantiate(Bullet, Bullet_Pos2.transform.position, Bullet.transform.localRotation);
             bullet2.transform.parent = Bullet_Pos2.transform;
             bullet2.transform.localPosition = Vector3.zero;
 

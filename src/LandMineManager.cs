@@ -102,7 +102,7 @@ public class LandMineManager : MonoBehaviour {
 			}
         }
 		
-		GameObject explosion = (GameObject)Instantiate(LandMineExpParticle, transform.position,Quaternion.identity);
+		GameObject explosion = Instantiate(LandMineExpParticle, transform.position,Quaternion.identity);
 		Destroy(explosion,5f);
 		
 	}

@@ -73,7 +73,7 @@ public class PanzerBullet : MonoBehaviour {
 				
 				print ("Player Got Effect");
 				
-				GameObject ExpParticle =  Instantiate(Explosion_Part,transform.position,Quaternion.identity) as GameObject;
+				GameObject ExpParticle =  Instantiate(Explosion_Part,transform.position,Quaternion.identity);
 				Destroy(ExpParticle.gameObject,1f);
 				
 				PlayerManager.myScript.PlayerDamage(30);

@@ -150,7 +150,7 @@ public class PanzerManager : MonoBehaviour {
 			Debug.Log("PANZERSHOOTTT"); 
 			  
 				RaycastHit hit;
-				GameObject bullet = Instantiate(Bullet,Bullet_Pos.transform.position,Quaternion.identity) as GameObject;
+				GameObject bullet = Instantiate(Bullet,Bullet_Pos.transform.position,Quaternion.identity);
 				// Parenting with a zero local position makes the shell's local movement start at
 				// Bullet_Pos.
 				bullet.transform.parent = Bullet_Pos.transform;
@@ -158,7 +158,7 @@ public class PanzerManager : MonoBehaviour {
 				bullet.transform.localRotation = new Quaternion(0,-180,0,0);
 				
 				
-				GameObject Mflash = Instantiate(Muzzle_Effect,Bullet_Pos.transform.position,Quaternion.identity) as GameObject;
+				GameObject Mflash = Instantiate(Muzzle_Effect,Bullet_Pos.transform.position,Quaternion.identity);
 
 			Mflash.transform.parent = Bullet_Pos.transform;
 			Mflash.transform.localPosition = Vector3.zero;

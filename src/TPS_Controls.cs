@@ -543,7 +543,7 @@ public class TPS_Controls : MonoBehaviour
     public void PlayerFireCall_In()
     {
         this.CharacterAnim.GetComponent<Animator>().SetBool(this.Is_Shoot, true);
-        this.CharacterAnim.GetComponent<Animator>().SetFloat(this.Value_WeaponNumber, (float)WeaponManger.myScript.WeaponType);
+        this.CharacterAnim.GetComponent<Animator>().SetFloat(this.Value_WeaponNumber, WeaponManger.myScript.WeaponType);
 
         // Removing the running iTween cancels any FOV or aim tween that is still going, so the
         // firing FOV below does not fight it.
@@ -770,10 +770,10 @@ public class TPS_Controls : MonoBehaviour
         }
         this.PlayerState = PlayerStates.Running;
 
-        this.CameraHolder.transform.position = Vector3.MoveTowards(this.CameraHolder.transform.position, this._tRunPos.position, (float)(5f * Time.deltaTime));
+        this.CameraHolder.transform.position = Vector3.MoveTowards(this.CameraHolder.transform.position, this._tRunPos.position, 5f * Time.deltaTime);
         // A Slerp factor of 50 × deltaTime goes above 1 once frame time passes 20 ms, and the
         // rotation then snaps to _tRunPos.
-        this.CameraHolder.transform.eulerAngles = Vector3.Slerp(this.CameraHolder.transform.eulerAngles, this._tRunPos.eulerAngles, (float)(50f * Time.deltaTime));
+        this.CameraHolder.transform.eulerAngles = Vector3.Slerp(this.CameraHolder.transform.eulerAngles, this._tRunPos.eulerAngles, 50f * Time.deltaTime);
         this.CharacterAnim.GetComponent<Animator>().SetFloat(this.Value_Input_V, 1f);
     }
 

@@ -157,12 +157,12 @@ public class VehicleAmmoManager : MonoBehaviour
 				Gun.transform.LookAt(Player.transform);
 				Debug.Log("VehicleAmmo___SHOOTTT");
 				RaycastHit hitInfo;
-				GameObject Bullet_Ref = (GameObject)Instantiate(Bullet, Bullet_Pos.transform.position,Bullet.transform.localRotation);
+				GameObject Bullet_Ref = Instantiate(Bullet, Bullet_Pos.transform.position,Bullet.transform.localRotation);
 				// The shell is parented to the muzzle, so its local forward movement follows the
 				// gun aim set by LookAt.
 				Bullet_Ref.transform.parent=Bullet_Pos.transform;
 				Bullet_Ref.transform.localPosition=Vector3.zero;
-				GameObject Muzzle_Ref= (GameObject)Instantiate(Muzzle_Effect, Bullet_Pos.transform.position,Quaternion.identity);
+				GameObject Muzzle_Ref= Instantiate(Muzzle_Effect, Bullet_Pos.transform.position,Quaternion.identity);
 				Muzzle_Ref.transform.parent=Bullet_Pos.transform;
 				Muzzle_Ref.transform.localPosition=Vector3.zero;
 				Muzzle_Ref.transform.localRotation=Quaternion.identity;

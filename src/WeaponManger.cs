@@ -251,7 +251,7 @@ public class WeaponManger : MonoBehaviour {
         // The bullet is counted before the raycast, so a miss still uses up the magazine.
         FiredBullets = FiredBullets + 1;
         GameManager.myScript.ShootedBulletCount = GameManager.myScript.ShootedBulletCount + 1;
-        MuzzleSplashClone = Instantiate(MuzzleSplash, Vector3.zero, MuzzleSplashPos.transform.rotation) as GameObject;
+        MuzzleSplashClone = Instantiate(MuzzleSplash, Vector3.zero, MuzzleSplashPos.transform.rotation);
         // Parented first, then moved to local zero, so the flash sits on the muzzle and follows
         // it.
         MuzzleSplashClone.transform.parent = MuzzleSplashPos.transform;
@@ -301,7 +301,7 @@ public class WeaponManger : MonoBehaviour {
                     }
 
                     // The impact is aligned to the surface normal.
-                    ImpactClone = Instantiate(Imapact_Iron, aHit.point, Quaternion.FromToRotation(Vector3.up, aHit.normal)) as GameObject;
+                    ImpactClone = Instantiate(Imapact_Iron, aHit.point, Quaternion.FromToRotation(Vector3.up, aHit.normal));
                     // An extra 90° tilt plus a random yaw, roughly -90 to 89 degrees with the
                     // integer overload, so repeated hits do not look identical.
                     ImpactClone.transform.localRotation = ImpactClone.transform.localRotation * Quaternion.Euler(90, Random.Range(-90, 90), 0);
@@ -335,7 +335,7 @@ public class WeaponManger : MonoBehaviour {
 						EnemyHealthBar.myScript.ShowBarPercentage (aHit.transform.GetComponentInParent<PanzerManager> ().Panzer_Health/100f); // Dsiplay Enemy Helath Bar
                     }
 
-                    ImpactClone = Instantiate(Imapact_Iron, aHit.point, Quaternion.FromToRotation(Vector3.up, aHit.normal)) as GameObject;
+                    ImpactClone = Instantiate(Imapact_Iron, aHit.point, Quaternion.FromToRotation(Vector3.up, aHit.normal));
                     ImpactClone.transform.localRotation = ImpactClone.transform.localRotation * Quaternion.Euler(90, Random.Range(-90, 90), 0);
                     ImpactClone.transform.parent = aHit.transform;
                 }
@@ -365,7 +365,7 @@ public class WeaponManger : MonoBehaviour {
                         EnemyHealthBar.myScript.ShowBarPercentage (aHit.transform.GetComponent<VehicleAmmoManager>().Vehicle_Health / 100f);
                     }
 
-                    ImpactClone = Instantiate(Imapact_Iron, aHit.point, Quaternion.FromToRotation(Vector3.up, aHit.normal)) as GameObject;
+                    ImpactClone = Instantiate(Imapact_Iron, aHit.point, Quaternion.FromToRotation(Vector3.up, aHit.normal));
                     ImpactClone.transform.localRotation = ImpactClone.transform.localRotation * Quaternion.Euler(90, Random.Range(-90, 90), 0);
                     ImpactClone.transform.parent = aHit.transform;
                 }
@@ -390,7 +390,7 @@ public class WeaponManger : MonoBehaviour {
                         EnemyHealthBar.myScript.ShowBarPercentage (aHit.transform.GetComponentInParent<VehicleAmmoManager>().Vehicle_Health / 100f);
                     }
 
-                    ImpactClone = Instantiate(Imapact_Iron, aHit.point, Quaternion.FromToRotation(Vector3.up, aHit.normal)) as GameObject;
+                    ImpactClone = Instantiate(Imapact_Iron, aHit.point, Quaternion.FromToRotation(Vector3.up, aHit.normal));
                     ImpactClone.transform.localRotation = ImpactClone.transform.localRotation * Quaternion.Euler(90, Random.Range(-90, 90), 0);
                     ImpactClone.transform.parent = aHit.transform;
                 }
@@ -417,7 +417,7 @@ public class WeaponManger : MonoBehaviour {
                         EnemyHealthBar.myScript.ShowBarPercentage (aHit.transform.GetComponent<AircraftTest>().Plane_Health / 100f);
                     }
 
-                    ImpactClone = Instantiate(Imapact_Iron, aHit.point, Quaternion.FromToRotation(Vector3.up, aHit.normal)) as GameObject;
+                    ImpactClone = Instantiate(Imapact_Iron, aHit.point, Quaternion.FromToRotation(Vector3.up, aHit.normal));
                     ImpactClone.transform.localRotation = ImpactClone.transform.localRotation * Quaternion.Euler(90, Random.Range(-90, 90), 0);
                     ImpactClone.transform.parent = aHit.transform;
                 }
@@ -444,7 +444,7 @@ public class WeaponManger : MonoBehaviour {
                         EnemyHealthBar.myScript.ShowBarPercentage (aHit.transform.GetComponent<DroneManager>().DroneHealth / 100f);
                     }
 
-                    ImpactClone = Instantiate(Imapact_Iron, aHit.point, Quaternion.FromToRotation(Vector3.up, aHit.normal)) as GameObject;
+                    ImpactClone = Instantiate(Imapact_Iron, aHit.point, Quaternion.FromToRotation(Vector3.up, aHit.normal));
                     ImpactClone.transform.localRotation = ImpactClone.transform.localRotation * Quaternion.Euler(90, Random.Range(-90, 90), 0);
                     ImpactClone.transform.parent = aHit.transform;
                 }
@@ -471,7 +471,7 @@ public class WeaponManger : MonoBehaviour {
                         EnemyHealthBar.myScript.ShowBarPercentage (aHit.transform.GetComponent<HelicopterManager>().HelicopterHealth / 100f);
                     }
 
-                    ImpactClone = Instantiate(Imapact_Iron, aHit.point, Quaternion.FromToRotation(Vector3.up, aHit.normal)) as GameObject;
+                    ImpactClone = Instantiate(Imapact_Iron, aHit.point, Quaternion.FromToRotation(Vector3.up, aHit.normal));
                     ImpactClone.transform.localRotation = ImpactClone.transform.localRotation * Quaternion.Euler(90, Random.Range(-90, 90), 0);
                     ImpactClone.transform.parent = aHit.transform;
                 }
@@ -480,7 +480,7 @@ public class WeaponManger : MonoBehaviour {
             {
                 //ENEMY_BODY_PARTS
                 // BLOOD IMPACT
-                ImpactClone = Instantiate(Impacts_Blood[5], aHit.point, Quaternion.FromToRotation(Vector3.up, aHit.normal)) as GameObject;
+                ImpactClone = Instantiate(Impacts_Blood[5], aHit.point, Quaternion.FromToRotation(Vector3.up, aHit.normal));
                 ImpactClone.transform.localRotation = ImpactClone.transform.localRotation * Quaternion.Euler(0, Random.Range(-90, 90), 0);
 				// Damage is only applied while health is above zero, so a dead enemy still bleeds
 				// but takes no more damage.
@@ -521,7 +521,7 @@ public class WeaponManger : MonoBehaviour {
 				// Display Health Bar.
 				EnemyHealthBar.myScript.ShowBarPercentage (aHit.transform.GetComponentInParent<EnemyStatus> ().CurrentHealth/100f);
 				// BLOOD IMPACT
-				ImpactClone = Instantiate (Impacts_Blood [0], aHit.point, Quaternion.FromToRotation (Vector3.up, aHit.normal)) as GameObject;
+				ImpactClone = Instantiate (Impacts_Blood [0], aHit.point, Quaternion.FromToRotation (Vector3.up, aHit.normal));
 				ImpactClone.transform.localRotation = ImpactClone.transform.localRotation * Quaternion.Euler (0, Random.Range (-90, 90), 0);
 			} 
 			//--- Seems to be Enemy BODY..
@@ -543,7 +543,7 @@ public class WeaponManger : MonoBehaviour {
 
 				EnemyHealthBar.myScript.ShowBarPercentage (aHit.transform.GetComponentInParent<EnemyStatus> ().CurrentHealth/100f);
 				// BLOOD IMPACT
-				ImpactClone = Instantiate (Impacts_Blood [5],aHit.point, Quaternion.Euler(0, Random.Range(-90,90), 0)) as GameObject;
+				ImpactClone = Instantiate (Impacts_Blood [5],aHit.point, Quaternion.Euler(0, Random.Range(-90,90), 0));
 			}
 			//---Seems to be Enemy RightUpLeg..
 			else if (aHit.transform.tag == "Enemy_RightUpLeg" || aHit.transform.tag == "Enemy_RightLeg")
@@ -562,7 +562,7 @@ public class WeaponManger : MonoBehaviour {
 				}
 				EnemyHealthBar.myScript.ShowBarPercentage (aHit.transform.GetComponentInParent<EnemyStatus> ().CurrentHealth/100f);
 				// BLOOD IMPACT
-				ImpactClone = Instantiate (Impacts_Blood [5],aHit.point, Quaternion.Euler(0,Random.Range(-90,90),0)) as GameObject;
+				ImpactClone = Instantiate (Impacts_Blood [5],aHit.point, Quaternion.Euler(0,Random.Range(-90,90),0));
 			}
 			else if (aHit.transform.tag == "Enemy_LeftLeg")
 			{
@@ -581,7 +581,7 @@ public class WeaponManger : MonoBehaviour {
 				EnemyHealthBar.myScript.ShowBarPercentage (aHit.transform.GetComponentInParent<EnemyStatus> ().CurrentHealth/100f);
 
 				// BLOOD IMPACT
-				ImpactClone = Instantiate (Impacts_Blood [5],aHit.point, Quaternion.Euler(0,Random.Range(-90,90),90)) as GameObject;
+				ImpactClone = Instantiate (Impacts_Blood [5],aHit.point, Quaternion.Euler(0,Random.Range(-90,90),90));
 			}
             //--------- LEFTARM OR FOREARM----------------//
             else if (aHit.transform.tag == "Enemy_LeftArm" || aHit.transform.tag == "Enemy_LeftForeArm" || aHit.transform.tag == "Enemy_RightArm" || aHit.transform.tag == "Enemy_RightForeArm")
@@ -601,7 +601,7 @@ public class WeaponManger : MonoBehaviour {
                 EnemyHealthBar.myScript.ShowBarPercentage(aHit.transform.GetComponentInParent<EnemyStatus>().CurrentHealth / 100f);
 
                 // BLOOD IMPACT
-                ImpactClone = Instantiate(Impacts_Blood[5], aHit.point, Quaternion.Euler(0, Random.Range(-90, 90), 0)) as GameObject;
+                ImpactClone = Instantiate(Impacts_Blood[5], aHit.point, Quaternion.Euler(0, Random.Range(-90, 90), 0));
             }
             //----- Seems to be Barrel.
             else if (aHit.transform.tag == "Barrel_Exp")
@@ -618,7 +618,7 @@ public class WeaponManger : MonoBehaviour {
             //---- Seems to me ROAD
             else if (aHit.transform.tag == "Road")
             {
-                ImpactClone = Instantiate(Imapact_Concrete, aHit.point, Quaternion.FromToRotation(Vector3.up, aHit.normal)) as GameObject;
+                ImpactClone = Instantiate(Imapact_Concrete, aHit.point, Quaternion.FromToRotation(Vector3.up, aHit.normal));
                 ImpactClone.transform.localRotation = ImpactClone.transform.localRotation * Quaternion.Euler(90, Random.Range(-90, 90), 0);
                 ImpactClone.transform.parent = aHit.transform;
             }
@@ -626,20 +626,20 @@ public class WeaponManger : MonoBehaviour {
             else if (aHit.transform.tag == "Untagged")
             {
                 // Untagged scenery gets the soft-body impact.
-                ImpactClone = Instantiate(Imapact_SoftBody, aHit.point, Quaternion.FromToRotation(Vector3.up, aHit.normal)) as GameObject;
+                ImpactClone = Instantiate(Imapact_SoftBody, aHit.point, Quaternion.FromToRotation(Vector3.up, aHit.normal));
                 ImpactClone.transform.localRotation = ImpactClone.transform.localRotation * Quaternion.Euler(90, Random.Range(-90, 90), 0);
                 ImpactClone.transform.parent = aHit.transform;
             }
             //---- Seems to me VEHICLE
             else if (aHit.transform.tag == "Vehicle")
             {
-                ImpactClone = Instantiate(Imapact_Iron, aHit.point, Quaternion.FromToRotation(Vector3.up, aHit.normal)) as GameObject;
+                ImpactClone = Instantiate(Imapact_Iron, aHit.point, Quaternion.FromToRotation(Vector3.up, aHit.normal));
                 ImpactClone.transform.localRotation = ImpactClone.transform.localRotation * Quaternion.Euler(90, Random.Range(-90, 90), 0);
                 ImpactClone.transform.parent = aHit.transform;
             }
 
             //-------------
-            BulletLineClone = Instantiate(BulletLine, transform.position, MuzzleSplashPos.transform.rotation) as GameObject;
+            BulletLineClone = Instantiate(BulletLine, transform.position, MuzzleSplashPos.transform.rotation);
             // Moves the tracer to the hit point in 0.1 s at a steady speed. This is only done on a
             // hit, so a miss draws no tracer.
             iTween.MoveTo(BulletLineClone.gameObject, iTween.Hash("x", aHit.point.x,

@@ -32,13 +32,13 @@ namespace Examples
 				if(playerCtrl.facingRight)
 				{
 					// ... instantiate the rocket facing right and set it's velocity to the right. 
-					Rigidbody2D bulletInstance = Instantiate(rocket, transform.position, Quaternion.Euler(new Vector3(0,0,0))) as Rigidbody2D;
+					Rigidbody2D bulletInstance = Instantiate(rocket, transform.position, Quaternion.Euler(new Vector3(0,0,0)));
 					bulletInstance.velocity = new Vector2(speed, 0);
 				}
 				else
 				{
 					// Otherwise instantiate the rocket facing left and set it's velocity to the left.
-					Rigidbody2D bulletInstance = Instantiate(rocket, transform.position, Quaternion.Euler(new Vector3(0,0,180f))) as Rigidbody2D;
+					Rigidbody2D bulletInstance = Instantiate(rocket, transform.position, Quaternion.Euler(new Vector3(0,0,180f)));
 					bulletInstance.velocity = new Vector2(-speed, 0);
 				}
 			}
