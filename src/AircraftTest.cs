@@ -168,7 +168,7 @@ public class AircraftTest : MonoBehaviour {
         Quaternion rotation = Quaternion.FromToRotation(Vector3.up, contact.normal);
         Vector3 position = contact.point;
 
-        GameObject Exp = Instantiate(ExplosionPrefab, position, rotation);
+        Instantiate(ExplosionPrefab, position, rotation);
         Destroy(gameObject);
     }
 

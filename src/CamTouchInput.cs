@@ -11,7 +11,6 @@ public class CamTouchInput : MonoBehaviour {
     private Vector3 FirstTouchPoint;
     private Vector3 SecondTouchPoint;
     public Vector3 TocuhValue;
-    private Vector3 TempValues;
 
     public bool Is_TouchedAnother;
 
@@ -64,12 +63,6 @@ public class CamTouchInput : MonoBehaviour {
                         if (FingerId == Input.GetTouch(i).fingerId)
                         {
                             SecondTouchPoint = Input.GetTouch(i).position;
-
-                            TempValues.x = (SecondTouchPoint.x - FirstTouchPoint.x);
-                            TempValues.y = (SecondTouchPoint.y - FirstTouchPoint.y);
-
-
-                            float distance = Vector2.Distance(FirstTouchPoint, SecondTouchPoint) * 1;
 
                             // Measured from where the touch began, not from the previous frame. On
                             // a 1920-wide screen, a 480 px drag gives 480*180/1920 = 45.

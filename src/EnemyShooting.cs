@@ -351,8 +351,7 @@ public class EnemyShooting : MonoBehaviour {
             if (EnemyStatus_Script.CurrentEnemyState == EnemyStatus.EnemyState.CrouchFire || EnemyStatus_Script.CurrentEnemyState == EnemyStatus.EnemyState.StandandFire || EnemyStatus_Script.CurrentEnemyState == EnemyStatus.EnemyState.StandFireforFR || EnemyStatus_Script.CurrentEnemyState == EnemyStatus.EnemyState.G_StndFire)
             {
                
-                Vector3 direction1 = player.position + Vector3.up;
-                Vector3 direction = direction1 - transform.position;
+                Vector3 direction = player.position + Vector3.up - transform.position;
                 direction.Normalize();
                 Debug.DrawRay(transform.position + Vector3.right * Random.Range(-Player_Offset, Player_Offset), direction * 100, Color.red);
                 RaycastHit HitInfo;

@@ -59,7 +59,6 @@ public class FireBottleManager : MonoBehaviour
         myTransform = CloneFireBottleObj.transform;
         RaycastHit hit;
         hit = new RaycastHit();
-        Ray ray = new Ray(Camera.main.transform.position, Camera.main.transform.forward * 1000);
         Debug.DrawRay(Camera.main.transform.position, Camera.main.transform.forward * 100, Color.red); // to debug
         // If the ray hits nothing within 100 units, Target keeps its value from the previous
         // throw, or zero before the first hit.

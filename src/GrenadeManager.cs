@@ -58,7 +58,6 @@ public class GrenadeManager : MonoBehaviour
         myTransform = CloneGrenadeObj.transform;
         RaycastHit hit;
         hit = new RaycastHit();
-        Ray ray = new Ray(Camera.main.transform.position, Camera.main.transform.forward * 1000);
         Debug.DrawRay(Camera.main.transform.position, Camera.main.transform.forward * 100, Color.red); // to debug
         // On a miss within 100 units, the previous Target is reused.
         if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward * 100 , out hit, 100))

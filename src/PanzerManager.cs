@@ -149,7 +149,6 @@ public class PanzerManager : MonoBehaviour {
 
 			Debug.Log("PANZERSHOOTTT"); 
 			  
-				RaycastHit hit;
 				GameObject bullet = Instantiate(Bullet,Bullet_Pos.transform.position,Quaternion.identity);
 				// Parenting with a zero local position makes the shell's local movement start at
 				// Bullet_Pos.

@@ -45,9 +45,6 @@ public class VehicleAmmoBullet : MonoBehaviour
 			Disable_Bullet();
 		}
 
-		// The overlap result is not used further in this method.
-		Collider[] colliders = Physics.OverlapSphere (transform.position, Exp_Radius);
-		
 		if (Obj.transform.tag.Contains ("Barrel_Exp"))
 		{
 			Obj.transform.GetComponent < BarrelManager > ().Explosion_Call ();

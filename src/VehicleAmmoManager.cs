@@ -156,7 +156,6 @@ public class VehicleAmmoManager : MonoBehaviour
 			{
 				Gun.transform.LookAt(Player.transform);
 				Debug.Log("VehicleAmmo___SHOOTTT");
-				RaycastHit hitInfo;
 				GameObject Bullet_Ref = Instantiate(Bullet, Bullet_Pos.transform.position,Bullet.transform.localRotation);
 				// The shell is parented to the muzzle, so its local forward movement follows the
 				// gun aim set by LookAt.

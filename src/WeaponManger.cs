@@ -62,7 +62,6 @@ public class WeaponManger : MonoBehaviour {
 		if (Camera.main != null)
 		{
 			RaycastHit aHit = new RaycastHit ();
-			Ray TempRay = new Ray (Camera.main.transform.position, Camera.main.transform.forward * 1000);
 			Debug.DrawRay (Camera.main.transform.position, Camera.main.transform.forward * 100, Color.cyan);
 			// The max distance of 1000 sets how far the ray reaches; scaling the direction by 100
 			// does not lengthen it.
@@ -258,7 +257,6 @@ public class WeaponManger : MonoBehaviour {
         MuzzleSplashClone.transform.localPosition = Vector3.zero;
 
         RaycastHit aHit = new RaycastHit();
-        Ray TempRay = new Ray(Camera.main.transform.position, Camera.main.transform.forward * 1000);
         Debug.DrawRay(Camera.main.transform.position, Camera.main.transform.forward * 100, Color.red);
         
         if (Is_Sniper)
