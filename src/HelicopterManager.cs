@@ -50,7 +50,7 @@ public class HelicopterManager : MonoBehaviour
         counter = 0f;
         // Runs every 0.025 s no matter the frame rate, but the steps inside use Time.deltaTime, so
         // the actual speed varies with frame rate.
-        InvokeRepeating("DroneFly", HelicopterStartDelay, 0.025f);
+        InvokeRepeating("HelicopterFly", HelicopterStartDelay, 0.025f);
     }
 
     Vector3 LinearMove(Vector3 pStart, Vector3 pEnd, float pTime)
@@ -59,13 +59,13 @@ public class HelicopterManager : MonoBehaviour
 
     }
 
-    void DroneTiltRight(int amount)
+    void HelicopterTiltRight(int amount)
     {
         //tilt right only
         transform.Rotate(Vector3.forward * amount * Time.deltaTime);
     }
 
-    void DroneTiltLeft(int amount)
+    void HelicopterTiltLeft(int amount)
     {
         //tilt left only
         transform.Rotate(Vector3.back * amount * Time.deltaTime);
@@ -123,7 +123,7 @@ public class HelicopterManager : MonoBehaviour
         }
     }
 
-    void DroneFlywhenShoot()
+    void HelicopterFlywhenShoot()
     {
         Helicopter.LookAt(PlayerPos);
         startPosition = mvTempPos;
@@ -139,7 +139,7 @@ public class HelicopterManager : MonoBehaviour
         Helicopter.position = currentPosition + startPosition;
     }
 
-    void DroneShooting()
+    void HelicopterShooting()
     {
      if (Physics.Raycast(transform.position + Vector3.right *Random.Range(-Player_Offset, Player_Offset), transform.forward * 200, out hit, 100))
         {
@@ -164,12 +164,12 @@ public class HelicopterManager : MonoBehaviour
             {
                 Debug.Log("----Helicapter Shooting Player");
 
-                int[] myValue = new int[] { 15, 25, 30 };
-                // Random.Range with ints excludes the upper bound, so value is 0 or 1 and damage
-                // is 15 or 25.
-                int value = Random.Range(0, myValue.Length - 1);
+                int[] Damages = new int[] { 15, 25, 30 };
+                // Random.Range with ints excludes the upper bound, so DamageIndex is 0 or 1 and
+                // damage is 15 or 25.
+                int DamageIndex = Random.Range(0, Damages.Length - 1);
 
-                PlayerManager.myScript.PlayerDamage(myValue[value]);
+                PlayerManager.myScript.PlayerDamage(Damages[DamageIndex]);
             }
 
         }
@@ -179,25 +179,25 @@ public class HelicopterManager : MonoBehaviour
     void Update()
     {
     }
-    void TiltDrone()
+    void TiltHelicopter()
     {
         cnt++;
 
         if (cnt % 2 == 0)
         {
-            DroneTiltRight(5);
+            HelicopterTiltRight(5);
             cnt = 0;
         }
 
         else
         {
-            DroneTiltLeft(5);
+            HelicopterTiltLeft(5);
 
         }
 
     }
 
-    void DroneFly()
+    void HelicopterFly()
     {
         Helicopter.LookAt(PlayerPos);
         //Check Distance To Start ...For Shooting
@@ -209,10 +209,10 @@ public class HelicopterManager : MonoBehaviour
             if (IsHelicopterShooting)
             {
                 // The int overload returns 1 here, so the fire interval is always 1 s.
-                InvokeRepeating("DroneShooting", 1.0f, Random.Range(1, 2));
-                InvokeRepeating("DroneFlywhenShoot", 0.1f, 0.1f);
+                InvokeRepeating("HelicopterShooting", 1.0f, Random.Range(1, 2));
+                InvokeRepeating("HelicopterFlywhenShoot", 0.1f, 0.1f);
                 IsHelicopterShooting = false;
-                CancelInvoke("DroneFly");
+                CancelInvoke("HelicopterFly");
             }
         }
         mvEndPos = PlayerPos.position;
