@@ -47,12 +47,12 @@ public class DisableAirCraftBomb : MonoBehaviour {
 			
 			if(hit.transform.tag.Contains("Enemy"))
 			{
-				int[] dmg	= new int[]{30,50};
+				int[] Damages	= new int[]{30,50};
 				// Enemies take 30 or 50 at random, whatever their distance.
-				int sndr	= Random.Range(0,dmg.Length);
+				int DamageIndex	= Random.Range(0,Damages.Length);
 				
 				
-				hit.transform.GetComponentInParent<EnemyStatus>().ApplyDamage( dmg[sndr], 0);
+				hit.transform.GetComponentInParent<EnemyStatus>().ApplyDamage( Damages[DamageIndex], 0);
 				
 			}
 			

@@ -151,19 +151,19 @@ public class DroneManager : MonoBehaviour
         // something is within 100 units straight ahead.
         if (Physics.Raycast(transform.position + Vector3.right * UnityEngine.Random.Range(-Player_Offset, Player_Offset), transform.forward * 200, out hit, 100))
         {
-            GameObject tempObj = Instantiate(Muzzle_Effect, Bullet_Pos1.transform.position, Quaternion.identity);
-            tempObj.transform.parent = Bullet_Pos1.transform;
-            tempObj.transform.localPosition = Vector3.zero;
-            tempObj.transform.localRotation = Quaternion.identity;
+            GameObject MuzzleFire_Clone = Instantiate(Muzzle_Effect, Bullet_Pos1.transform.position, Quaternion.identity);
+            MuzzleFire_Clone.transform.parent = Bullet_Pos1.transform;
+            MuzzleFire_Clone.transform.localPosition = Vector3.zero;
+            MuzzleFire_Clone.transform.localRotation = Quaternion.identity;
 
-            GameObject tempObj1 = Instantiate(Muzzle_Effect, Bullet_Pos2.transform.position, Quaternion.identity);
-            tempObj1.transform.parent = Bullet_Pos2.transform;
-            tempObj1.transform.localPosition = Vector3.zero;
-            tempObj1.transform.localRotation = Quaternion.identity;
+            GameObject MuzzleFire_Clone1 = Instantiate(Muzzle_Effect, Bullet_Pos2.transform.position, Quaternion.identity);
+            MuzzleFire_Clone1.transform.parent = Bullet_Pos2.transform;
+            MuzzleFire_Clone1.transform.localPosition = Vector3.zero;
+            MuzzleFire_Clone1.transform.localRotation = Quaternion.identity;
 
-            GameObject tempObj12 = Instantiate(Bullet, Bullet_Pos2.transform.position, Bullet.transform.localRotation);
-            tempObj12.transform.parent = Bullet_Pos2.transform;
-            tempObj12.transform.localPosition = Vector3.zero;
+            GameObject bullet = Instantiate(Bullet, Bullet_Pos2.transform.position, Bullet.transform.localRotation);
+            bullet.transform.parent = Bullet_Pos2.transform;
+            bullet.transform.localPosition = Vector3.zero;
 
             Debug.DrawRay(transform.position + Vector3.right * UnityEngine.Random.Range(-Player_Offset, Player_Offset), transform.forward * 100 , Color.red);
 
@@ -172,11 +172,11 @@ public class DroneManager : MonoBehaviour
             {
                 Debug.Log("----DRONEEE Shooting Player");
 
-                int[] Temp = { 10, 15, 20 };
-                // The upper bound of the int Range is left out, so Randlen is 0 or 1 and the
+                int[] Damages = { 10, 15, 20 };
+                // The upper bound of the int Range is left out, so DamageIndex is 0 or 1 and the
                 // damage is 10 or 15.
-                int Randlen = UnityEngine.Random.Range(0, Temp.Length - 1);
-                PlayerManager.myScript.PlayerDamage(Temp[Randlen]);
+                int DamageIndex = UnityEngine.Random.Range(0, Damages.Length - 1);
+                PlayerManager.myScript.PlayerDamage(Damages[DamageIndex]);
                 
             }
         }

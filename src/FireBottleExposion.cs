@@ -53,16 +53,16 @@ public class FireBottleExposion : MonoBehaviour {
 			if( hit.transform.tag.Contains("Enemy") ) {
 				
 				
-				int[] Door = new [] {
+				int[] Damages = new [] {
 					100,100
 				};
 				// Both entries are 100, so enemies always take 100 damage.
-				int Door_Random = Random.Range(0, Door.Length );
+				int DamageIndex = Random.Range(0, Damages.Length );
 				
 				
 				
 				// The status is found up the parent chain, so the tag can sit on a child collider.
-				hit.transform.GetComponentInParent<EnemyStatus>().ApplyDamage( Door[ Door_Random], 0 );
+				hit.transform.GetComponentInParent<EnemyStatus>().ApplyDamage( Damages[ DamageIndex], 0 );
 				
 			}
 			// Do Explosion for Barrel
@@ -79,16 +79,16 @@ public class FireBottleExposion : MonoBehaviour {
 				// Health above zero skips tanks that are already destroyed.
 				if (  hit.transform.GetComponent<PanzerManager>() != null  && hit.transform.GetComponent<PanzerManager>().Panzer_Health > 0 ) {
 					
-					int[] Door = new [] {
+					int[] Damages = new [] {
 						20,30
 					};
 					// Range leaves out the upper bound, so the index is 0 or 1 and damage is 20 or
 					// 30.
-					int Door_Random = Random.Range(0, Door.Length );
+					int DamageIndex = Random.Range(0, Damages.Length );
 					
 					
 					
-					hit.transform.GetComponent<PanzerManager>().ApplyDamage( Door[ Door_Random] );
+					hit.transform.GetComponent<PanzerManager>().ApplyDamage( Damages[ DamageIndex] );
 					
 					
 					
@@ -100,15 +100,15 @@ public class FireBottleExposion : MonoBehaviour {
 				// GetComponentInParent also checks the hit object itself, so it is asked only when
 				// the object holds no PanzerManager of its own.
 				else if (  hit.transform.GetComponentInParent<PanzerManager>() != null  && hit.transform.GetComponentInParent<PanzerManager>().Panzer_Health > 0 ) {
-					int[] Door = new [] {
+					int[] Damages = new [] {
 						20,30
 					};
-					int Door_Random = Random.Range(0, Door.Length );
+					int DamageIndex = Random.Range(0, Damages.Length );
 					
 					
 					
 					
-					hit.transform.GetComponentInParent<PanzerManager>().ApplyDamage( Door[ Door_Random] );
+					hit.transform.GetComponentInParent<PanzerManager>().ApplyDamage( Damages[ DamageIndex] );
 					
 					
 					
@@ -122,15 +122,15 @@ public class FireBottleExposion : MonoBehaviour {
 				
 				if (  hit.transform.GetComponent<VehicleAmmoManager>() != null  && hit.transform.GetComponent<VehicleAmmoManager>().Vehicle_Health > 0 ) {
 					
-					int[] Door = new [] {
+					int[] Damages = new [] {
 						20,30
 					};
-					int Door_Random = Random.Range(0, Door.Length );
+					int DamageIndex = Random.Range(0, Damages.Length );
 					
 					
 					
 					
-					hit.transform.GetComponent<VehicleAmmoManager>().ApplyDamage( Door[ Door_Random] );
+					hit.transform.GetComponent<VehicleAmmoManager>().ApplyDamage( Damages[ DamageIndex] );
 					
 					
 					
@@ -141,15 +141,15 @@ public class FireBottleExposion : MonoBehaviour {
 				
 				else if (  hit.transform.GetComponentInParent<VehicleAmmoManager>() != null  && hit.transform.GetComponentInParent<VehicleAmmoManager>().Vehicle_Health > 0 ) {
 					
-					int[] Door = new [] {
+					int[] Damages = new [] {
 						20,30
 					};
-					int Door_Random = Random.Range(0, Door.Length );
+					int DamageIndex = Random.Range(0, Damages.Length );
 					
 					
 					
 					
-					hit.transform.GetComponentInParent<VehicleAmmoManager>().ApplyDamage( Door[ Door_Random] );
+					hit.transform.GetComponentInParent<VehicleAmmoManager>().ApplyDamage( Damages[ DamageIndex] );
 					
 					
 					
