@@ -69,18 +69,18 @@ Selectplayerprefabname = "AIPlayer"+Random.Range(1,5);
 
         if (obj.GetComponent<AIproperties>())
         {
-            AIproperties easi = obj.GetComponent<AIproperties>();
+            AIproperties aiProperties = obj.GetComponent<AIproperties>();
             if (_Currentplayerteamtype == PlayerTeam.PlayerTeam)
             {
-				easi.AIteamtype=AIproperties.Teamtype.Playerteam;
+				aiProperties.AIteamtype=AIproperties.Teamtype.Playerteam;
             }
             else
             {
-                easi.AIteamtype = AIproperties.Teamtype.AIteam;
+                aiProperties.AIteamtype = AIproperties.Teamtype.AIteam;
             }
             // Unity runs AIproperties.OnEnable inside Instantiate for an active prefab, so its
             // references are already set here.
-            easi.SetTeamsNow();
+            aiProperties.SetTeamsNow();
         }
         StartMe();
     }
@@ -91,15 +91,15 @@ Selectplayerprefabname = "AIPlayer"+Random.Range(1,5);
     {
         if (obj.GetComponent<AIproperties>())
         {
-            AIproperties _easi = obj.GetComponent<AIproperties>();
+            AIproperties _aiProperties = obj.GetComponent<AIproperties>();
 			
 			Debug.Log("Exists...");
             if (Patrolingnode)
             {
                 // Needs patrolNodes to hold at least one element. Patrol starts 3 seconds later by
                 // method name, so renaming that method breaks this call.
-                _easi._Basescriptref.patrolNodes[0] = Patrolingnode.transform;
-                _easi.Invoke("SetPatrolbehaviournow",3);
+                _aiProperties._Basescriptref.patrolNodes[0] = Patrolingnode.transform;
+                _aiProperties.Invoke("SetPatrolbehaviournow",3);
             }
         }
     }

@@ -21,8 +21,8 @@ public class EnemyCreate : MonoBehaviour {
         if (m_AIType == e_AIType.Human)
         {
             
-			int sndr	= Random.Range(0,GameManager.myScript.mlist_Humans.Count);
-			Obj = Instantiate(GameManager.myScript.mlist_Humans[sndr].gameObject, transform.position, transform.rotation);
+			int HumanIndex	= Random.Range(0,GameManager.myScript.mlist_Humans.Count);
+			Obj = Instantiate(GameManager.myScript.mlist_Humans[HumanIndex].gameObject, transform.position, transform.rotation);
             Obj.transform.parent = transform;
         }
 	}

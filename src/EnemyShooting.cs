@@ -33,7 +33,7 @@ public class EnemyShooting : MonoBehaviour {
     bool onceflag = true;
     Animator EnemyAnimator;
     public int HurtValue;
-    GameObject _obj;
+    GameObject _fireEffect;
     public float Player_Offset;
     public float Min_ThrowDist;
     public float Max_ThrowDist;
@@ -394,18 +394,18 @@ public class EnemyShooting : MonoBehaviour {
                 }
                
                 // The muzzle effect spawns on every shot, hit or miss.
-                _obj = Instantiate(Fire_Particle, new Vector3(Bullet_Pos.position.x, Bullet_Pos.position.y, Bullet_Pos.position.z), Bullet_Pos.transform.rotation);
+                _fireEffect = Instantiate(Fire_Particle, new Vector3(Bullet_Pos.position.x, Bullet_Pos.position.y, Bullet_Pos.position.z), Bullet_Pos.transform.rotation);
                
-                _obj.transform.parent = Bullet_Pos.transform;
-                _obj.transform.localPosition = Vector3.zero;
-                GameObject _obj1 = Instantiate(WeaponManger.myScript.BulletLine,Vector3.zero, Bullet_Pos.transform.rotation);
-                _obj1.transform.parent = Bullet_Pos.transform;
-                _obj1.transform.localPosition =Vector3.zero;
+                _fireEffect.transform.parent = Bullet_Pos.transform;
+                _fireEffect.transform.localPosition = Vector3.zero;
+                GameObject _bulletLine = Instantiate(WeaponManger.myScript.BulletLine,Vector3.zero, Bullet_Pos.transform.rotation);
+                _bulletLine.transform.parent = Bullet_Pos.transform;
+                _bulletLine.transform.localPosition =Vector3.zero;
                 // On a miss HitInfo has no point, so the tracer goes 100 units along the shot.
                 Vector3 TracerEnd = HitInfo.collider != null ? HitInfo.point : transform.position + direction * 100;
-                iTween.MoveTo(_obj1.gameObject, iTween.Hash("x", TracerEnd.x, "y", TracerEnd.y, "z", TracerEnd.z, "time", 0.1, "delay", 0, "easetype", iTween.EaseType.linear));                
-                // Only the latest muzzle effect is disabled, because _obj is overwritten on every
-                // shot.
+                iTween.MoveTo(_bulletLine.gameObject, iTween.Hash("x", TracerEnd.x, "y", TracerEnd.y, "z", TracerEnd.z, "time", 0.1, "delay", 0, "easetype", iTween.EaseType.linear));                
+                // Only the latest muzzle effect is disabled, because _fireEffect is overwritten on
+                // every shot.
                 Invoke("Disable_ShootEffect", 1f);
                 EnemyStatus_Script.No_of_Bullets--;
                 if (EnemyStatus_Script.No_of_Bullets <= 0)
@@ -422,7 +422,7 @@ public class EnemyShooting : MonoBehaviour {
     }
     void Disable_ShootEffect()
     {
-        _obj.SetActive(false); 
+        _fireEffect.SetActive(false); 
     }
     IEnumerator EnemyReloadGun()
     {

@@ -54,12 +54,12 @@ public class EnemyStatus : MonoBehaviour {
     public NextState NextEnemyState;
     public TmpState TempState;
 
-    public enum ET
+    public enum EnemyType
     {
         NormalEnemy, HardEnemy, MediumEnemy, Boss
     }
 
-    public ET EnemyTypes;
+    public EnemyType EnemyTypes;
 
     public string EnemyName;
 
