@@ -1,4 +1,4 @@
-// The level jobs (design.md 8-12, 16-19) played through the host, then the rules they rest on.
+// The level jobs played through the host, then the rules they rest on.
 using System.Linq;
 using GameHost;
 using UnityEngine;
