@@ -286,14 +286,14 @@ public class WeaponManger : MonoBehaviour {
 						if (Is_Sniper) 
 						{
 							int[] DamageValue = new int[] { 20, 30 };
-							int CurrentDamageIndex = Random.Range (0, DamageValue.Length - 1);
-							aHit.transform.GetComponent<PanzerManager> ().ApplyDamage (DamageValue [CurrentDamageIndex]);
+							int DamageIndex = Random.Range (0, DamageValue.Length - 1);
+							aHit.transform.GetComponent<PanzerManager> ().ApplyDamage (DamageValue [DamageIndex]);
 						} 
 						else 
 						{
 							int[] DamageValue = new int[] { 5,10 };
-							int CurrentDamageIndex = Random.Range (0, DamageValue.Length - 1);
-							aHit.transform.GetComponent<PanzerManager> ().ApplyDamage (DamageValue [CurrentDamageIndex]);
+							int DamageIndex = Random.Range (0, DamageValue.Length - 1);
+							aHit.transform.GetComponent<PanzerManager> ().ApplyDamage (DamageValue [DamageIndex]);
 						}
                         EnemyHealthBar.myScript.ShowBarPercentage (aHit.transform.GetComponent<PanzerManager>().Panzer_Health / 100f);
                     }
@@ -317,17 +317,17 @@ public class WeaponManger : MonoBehaviour {
 						if (Is_Sniper) 
 						{
 							int[] DamageValue = new int[] { 50, 80 };
-							int CurrentDamageIndex = Random.Range (0, DamageValue.Length - 1);
-							aHit.transform.GetComponentInParent<PanzerManager> ().ApplyDamage (DamageValue [CurrentDamageIndex]);
+							int DamageIndex = Random.Range (0, DamageValue.Length - 1);
+							aHit.transform.GetComponentInParent<PanzerManager> ().ApplyDamage (DamageValue [DamageIndex]);
 						} 
 						else 
 						{
 							int[] DamageValue = new int[] { 5,10 };
-							int CurrentDamageIndex = Random.Range (0, DamageValue.Length - 1);
-							Debug.Log ("--- TURRET DEC === " + DamageValue [CurrentDamageIndex]);
+							int DamageIndex = Random.Range (0, DamageValue.Length - 1);
+							Debug.Log ("--- TURRET DEC === " + DamageValue [DamageIndex]);
 							if (aHit.transform.GetComponentInParent<PanzerManager> () != null) 
 							{
-								aHit.transform.GetComponentInParent<PanzerManager> ().ApplyDamage (DamageValue [CurrentDamageIndex]);
+								aHit.transform.GetComponentInParent<PanzerManager> ().ApplyDamage (DamageValue [DamageIndex]);
 							}
 						}
 						EnemyHealthBar.myScript.ShowBarPercentage (aHit.transform.GetComponentInParent<PanzerManager> ().Panzer_Health/100f); // Dsiplay Enemy Helath Bar
@@ -351,14 +351,14 @@ public class WeaponManger : MonoBehaviour {
 						if (Is_Sniper) 
 						{
 							int[] DamageValue = new int[] { 20,30 };
-							int CurrentDamageIndex = Random.Range (0, DamageValue.Length - 1);
-							aHit.transform.GetComponent<VehicleAmmoManager> ().ApplyDamage (DamageValue [CurrentDamageIndex]);
+							int DamageIndex = Random.Range (0, DamageValue.Length - 1);
+							aHit.transform.GetComponent<VehicleAmmoManager> ().ApplyDamage (DamageValue [DamageIndex]);
 						} 
 						else 
 						{
 							int[] DamageValue = new int[] { 20,30 };
-							int CurrentDamageIndex = Random.Range (0, DamageValue.Length - 1);
-							aHit.transform.GetComponent<VehicleAmmoManager> ().ApplyDamage (DamageValue [CurrentDamageIndex]);
+							int DamageIndex = Random.Range (0, DamageValue.Length - 1);
+							aHit.transform.GetComponent<VehicleAmmoManager> ().ApplyDamage (DamageValue [DamageIndex]);
 						}
                         EnemyHealthBar.myScript.ShowBarPercentage (aHit.transform.GetComponent<VehicleAmmoManager>().Vehicle_Health / 100f);
                     }
@@ -376,14 +376,14 @@ public class WeaponManger : MonoBehaviour {
 						if (Is_Sniper) 
 						{
 							int[] DamageValue = new int[] { 20,30 };
-							int CurrentDamageIndex = Random.Range (0, DamageValue.Length - 1);
-							aHit.transform.GetComponentInParent<VehicleAmmoManager> ().ApplyDamage (DamageValue [CurrentDamageIndex]);
+							int DamageIndex = Random.Range (0, DamageValue.Length - 1);
+							aHit.transform.GetComponentInParent<VehicleAmmoManager> ().ApplyDamage (DamageValue [DamageIndex]);
 						} 
 						else 
 						{
 							int[] DamageValue = new int[] { 20,30 };
-							int CurrentDamageIndex = Random.Range (0, DamageValue.Length - 1);
-							aHit.transform.GetComponentInParent<VehicleAmmoManager> ().ApplyDamage (DamageValue [CurrentDamageIndex]);
+							int DamageIndex = Random.Range (0, DamageValue.Length - 1);
+							aHit.transform.GetComponentInParent<VehicleAmmoManager> ().ApplyDamage (DamageValue [DamageIndex]);
 						}
                         EnemyHealthBar.myScript.ShowBarPercentage (aHit.transform.GetComponentInParent<VehicleAmmoManager>().Vehicle_Health / 100f);
                     }
@@ -403,14 +403,14 @@ public class WeaponManger : MonoBehaviour {
 						if (Is_Sniper) 
 						{
 							int[] DamageValue = new int[] { 50, 80 };
-							int CurrentDamageIndex = Random.Range (0, DamageValue.Length - 1);
-							aHit.transform.GetComponent<AircraftTest> ().ApplyDamage (DamageValue [CurrentDamageIndex]);
+							int DamageIndex = Random.Range (0, DamageValue.Length - 1);
+							aHit.transform.GetComponent<AircraftTest> ().ApplyDamage (DamageValue [DamageIndex]);
 						} 
 						else 
 						{
 							int[] DamageValue = new int[] { 10,20 };
-							int CurrentDamageIndex = Random.Range (0, DamageValue.Length - 1);
-							aHit.transform.GetComponent<AircraftTest> ().ApplyDamage (DamageValue [CurrentDamageIndex]);
+							int DamageIndex = Random.Range (0, DamageValue.Length - 1);
+							aHit.transform.GetComponent<AircraftTest> ().ApplyDamage (DamageValue [DamageIndex]);
 						}
                         EnemyHealthBar.myScript.ShowBarPercentage (aHit.transform.GetComponent<AircraftTest>().Plane_Health / 100f);
                     }
@@ -430,14 +430,14 @@ public class WeaponManger : MonoBehaviour {
 						if (Is_Sniper) 
 						{
 							int[] DamageValue = new int[] { 50, 80 };
-							int CurrentDamageIndex = Random.Range (0, DamageValue.Length - 1);
-							aHit.transform.GetComponent<DroneManager> ().ApplyDamage (DamageValue [CurrentDamageIndex]);
+							int DamageIndex = Random.Range (0, DamageValue.Length - 1);
+							aHit.transform.GetComponent<DroneManager> ().ApplyDamage (DamageValue [DamageIndex]);
 						} 
 						else 
 						{
 							int[] DamageValue = new int[] { 20,30 };
-							int CurrentDamageIndex = Random.Range (0, DamageValue.Length - 1);
-							aHit.transform.GetComponent<DroneManager> ().ApplyDamage (DamageValue [CurrentDamageIndex]);
+							int DamageIndex = Random.Range (0, DamageValue.Length - 1);
+							aHit.transform.GetComponent<DroneManager> ().ApplyDamage (DamageValue [DamageIndex]);
 						}
                         EnemyHealthBar.myScript.ShowBarPercentage (aHit.transform.GetComponent<DroneManager>().DroneHealth / 100f);
                     }
@@ -457,14 +457,14 @@ public class WeaponManger : MonoBehaviour {
 						if (Is_Sniper) 
 						{
 							int[] DamageValue = new int[] { 50, 80 };
-							int CurrentDamageIndex = Random.Range (0, DamageValue.Length - 1);
-							aHit.transform.GetComponent<HelicopterManager> ().ApplyDamage (DamageValue [CurrentDamageIndex]);
+							int DamageIndex = Random.Range (0, DamageValue.Length - 1);
+							aHit.transform.GetComponent<HelicopterManager> ().ApplyDamage (DamageValue [DamageIndex]);
 						} 
 						else 
 						{
 							int[] DamageValue = new int[] { 20,30 };
-							int CurrentDamageIndex = Random.Range (0, DamageValue.Length - 1);
-							aHit.transform.GetComponent<HelicopterManager> ().ApplyDamage (DamageValue [CurrentDamageIndex]);
+							int DamageIndex = Random.Range (0, DamageValue.Length - 1);
+							aHit.transform.GetComponent<HelicopterManager> ().ApplyDamage (DamageValue [DamageIndex]);
 						}
                         EnemyHealthBar.myScript.ShowBarPercentage (aHit.transform.GetComponent<HelicopterManager>().HelicopterHealth / 100f);
                     }
@@ -504,16 +504,16 @@ public class WeaponManger : MonoBehaviour {
 				if (Is_Sniper) 
 				{
 					int[] DamageValue = new int[] { 100,100};
-					int CurrentDamageIndex = Random.Range (0, DamageValue.Length - 1);
+					int DamageIndex = Random.Range (0, DamageValue.Length - 1);
 					// The second argument is 1 for head hits and 0 for all body and limb hits.
-					aHit.transform.GetComponentInParent<EnemyStatus> ().ApplyDamage (DamageValue[CurrentDamageIndex],1);
+					aHit.transform.GetComponentInParent<EnemyStatus> ().ApplyDamage (DamageValue[DamageIndex],1);
 				} 
 				else 
 				{
 					int[] DamageValue = new int[] { 90, 100 };
-					int CurrentDamageIndex = Random.Range (0, DamageValue.Length - 1);
+					int DamageIndex = Random.Range (0, DamageValue.Length - 1);
                     
-                    aHit.transform.GetComponentInParent<EnemyStatus> ().ApplyDamage (DamageValue[CurrentDamageIndex],1);
+                    aHit.transform.GetComponentInParent<EnemyStatus> ().ApplyDamage (DamageValue[DamageIndex],1);
 				}
 
 				// Display Health Bar.
@@ -528,14 +528,14 @@ public class WeaponManger : MonoBehaviour {
 				if (Is_Sniper) 
 				{
 					int[] DamageValue = new int[] { 80, 90 };
-					int CurrentDamageIndex = Random.Range (0, DamageValue.Length - 1);
-					aHit.transform.GetComponentInParent<EnemyStatus> ().ApplyDamage (DamageValue[CurrentDamageIndex],0);
+					int DamageIndex = Random.Range (0, DamageValue.Length - 1);
+					aHit.transform.GetComponentInParent<EnemyStatus> ().ApplyDamage (DamageValue[DamageIndex],0);
 				} 
 				else 
 				{
 					int[] DamageValue = new int[] { 30,50 };
-					int CurrentDamageIndex = Random.Range (0, DamageValue.Length - 1);
-					aHit.transform.GetComponentInParent<EnemyStatus> ().ApplyDamage (DamageValue[CurrentDamageIndex],0);
+					int DamageIndex = Random.Range (0, DamageValue.Length - 1);
+					aHit.transform.GetComponentInParent<EnemyStatus> ().ApplyDamage (DamageValue[DamageIndex],0);
 
 				}
 
@@ -549,14 +549,14 @@ public class WeaponManger : MonoBehaviour {
 				if (Is_Sniper) 
 				{
 					int[] DamageValue = new int[] { 80, 90 };
-					int CurrentDamageIndex = Random.Range (0, DamageValue.Length - 1);
-					aHit.transform.GetComponentInParent<EnemyStatus> ().ApplyDamage (DamageValue[CurrentDamageIndex],0);
+					int DamageIndex = Random.Range (0, DamageValue.Length - 1);
+					aHit.transform.GetComponentInParent<EnemyStatus> ().ApplyDamage (DamageValue[DamageIndex],0);
 				} 
 				else 
 				{
 					int[] DamageValue = new int[] { 20, 30 };
-					int CurrentDamageIndex = Random.Range (0, DamageValue.Length - 1);
-					aHit.transform.GetComponentInParent<EnemyStatus> ().ApplyDamage (DamageValue[CurrentDamageIndex],0);
+					int DamageIndex = Random.Range (0, DamageValue.Length - 1);
+					aHit.transform.GetComponentInParent<EnemyStatus> ().ApplyDamage (DamageValue[DamageIndex],0);
 				}
 				EnemyHealthBar.myScript.ShowBarPercentage (aHit.transform.GetComponentInParent<EnemyStatus> ().CurrentHealth/100f);
 				// BLOOD IMPACT
@@ -567,14 +567,14 @@ public class WeaponManger : MonoBehaviour {
 				if (Is_Sniper) 
 				{
 					int[] DamageValue = new int[] { 80, 90 };
-					int CurrentDamageIndex = Random.Range (0, DamageValue.Length - 1);
-					aHit.transform.GetComponentInParent<EnemyStatus> ().ApplyDamage (DamageValue[CurrentDamageIndex],0);
+					int DamageIndex = Random.Range (0, DamageValue.Length - 1);
+					aHit.transform.GetComponentInParent<EnemyStatus> ().ApplyDamage (DamageValue[DamageIndex],0);
 				} 
 				else 
 				{
 					int[] DamageValue = new int[] { 20, 30 };
-					int CurrentDamageIndex = Random.Range (0, DamageValue.Length - 1);
-					aHit.transform.GetComponentInParent<EnemyStatus> ().ApplyDamage (DamageValue[CurrentDamageIndex],0);
+					int DamageIndex = Random.Range (0, DamageValue.Length - 1);
+					aHit.transform.GetComponentInParent<EnemyStatus> ().ApplyDamage (DamageValue[DamageIndex],0);
 				}
 				EnemyHealthBar.myScript.ShowBarPercentage (aHit.transform.GetComponentInParent<EnemyStatus> ().CurrentHealth/100f);
 
@@ -587,14 +587,14 @@ public class WeaponManger : MonoBehaviour {
                 if (Is_Sniper)
                 {
                     int[] DamageValue = new int[] { 80, 90 };
-                    int CurrentDamageIndex = Random.Range(0, DamageValue.Length - 1);
-                    aHit.transform.GetComponentInParent<EnemyStatus>().ApplyDamage(DamageValue[CurrentDamageIndex], 0);
+                    int DamageIndex = Random.Range(0, DamageValue.Length - 1);
+                    aHit.transform.GetComponentInParent<EnemyStatus>().ApplyDamage(DamageValue[DamageIndex], 0);
                 }
                 else
                 {
                     int[] DamageValue = new int[] { 20, 30 };
-                    int CurrentDamageIndex = Random.Range(0, DamageValue.Length - 1);
-                    aHit.transform.GetComponentInParent<EnemyStatus>().ApplyDamage(DamageValue[CurrentDamageIndex], 0);
+                    int DamageIndex = Random.Range(0, DamageValue.Length - 1);
+                    aHit.transform.GetComponentInParent<EnemyStatus>().ApplyDamage(DamageValue[DamageIndex], 0);
                 }
                 EnemyHealthBar.myScript.ShowBarPercentage(aHit.transform.GetComponentInParent<EnemyStatus>().CurrentHealth / 100f);
 
